@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AmbienceRefCollection : MonoBehaviour {
+	/// <summary>
+	/// Audio sources assigned in the inspector. This class holds references only and has no
+	/// behaviour.
+	/// </summary>
+	public AudioSource[] AmbienceCollection;
+}

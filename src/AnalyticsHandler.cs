@@ -26,7 +26,7 @@ public class AnalyticsHandler : MonoBehaviour {
         switch (GH.currentWeekday)
         {
             case myNamespace.WeekDay.SUNDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Sunday");
                 }
@@ -36,7 +36,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.MONDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Monday");
                 }
@@ -46,7 +46,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.TUESDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Tuesday");
                 }
@@ -56,7 +56,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.WEDNESDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Wednesday");
                 }
@@ -66,7 +66,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.THURSDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Thursday");
                 }
@@ -76,7 +76,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.FRIDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Friday");
                 }
@@ -86,7 +86,7 @@ public class AnalyticsHandler : MonoBehaviour {
                 }
                 break;
             case myNamespace.WeekDay.SATURDAY:
-                if (GH.ThemeHandlerRef.CurrentTheme == ThemeHandler.ThemeType.NORMAL)
+                if (GH.ThemeHandlerRef.CurrentTheme == myNamespace.Theme.NORMAL)
                 {
                     SendToAnalytics(nmPrefix + "Saturday");
                 }

@@ -116,7 +116,7 @@ public class BaseRoom : MonoBehaviour {
 		}
 		// Being scared while no spider can appear counts as fleeing the room.
 		if(GH.PlayerHandlerRef.GetScared() && !GH.EventChanceRef.GetCanGetSpider()) {
-			GH.StatRef.StatChangePhobEvent(EventPhobiaType.FLEE_THE_ROOM);
+			GH.StatRef.StatChangePhobEvent(EventPhobiaType.FLEE_THE_ROOM, EventSeverityLevel.NONE);
 		}
 
 		// Flies only belong in the kitchen; leaving it silences them.
@@ -129,7 +129,7 @@ public class BaseRoom : MonoBehaviour {
 		}
 		GH.SoundRef.SFXRef.StopSpiderAmbiences ();
 		// Hallway is excluded, and nothing runs during an ending or outside the GAME state.
-		if (GH.EndingHandlerRef.CurrentEnding == EndingTypes.NO_ENDING && this.transform.name != "Hallway" && GH.CurrentState == myNamespace.GameState.GAME) {
+		if (GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE && this.transform.name != "Hallway" && GH.CurrentState == myNamespace.GameState.GAME) {
 			GH.CheckRMHummingNarration();
 		}
 		// Set last so other code can tell that Start's room setup has completed.
@@ -141,7 +141,7 @@ public class BaseRoom : MonoBehaviour {
 	/// </summary>
 	public void UpdateWindowAmbiences(bool fadeAmb = false) {
 		if(this.windowLight != null) {
-			if(this.GH.GetWeather() == Weathers.CLEAR) {
+			if(this.GH.GetWeather() == Weathers.CALM_CLEAR) {
 				this.GH.SoundRef.StopAmbience(Ambiences.RAIN, true);
 			}
 			else if(this.GH.GetWeather() == Weathers.RAIN) {
@@ -150,7 +150,7 @@ public class BaseRoom : MonoBehaviour {
 			if(this.GH.currentTimeOfDay == GameHandler.timeOfDayEnum.NIGHT) {
 				this.GH.SoundRef.PlayAmbience(Ambiences.NIGHT);
 			}
-			else if(this.GH.currentTimeOfDay == GameHandler.timeOfDayEnum.DAY && this.GH.GetWeather() == Weathers.CLEAR) {
+			else if(this.GH.currentTimeOfDay == GameHandler.timeOfDayEnum.DAY && this.GH.GetWeather() == Weathers.CALM_CLEAR) {
 				this.GH.SoundRef.PlayAmbience(Ambiences.DAY);
 			}
 
@@ -167,7 +167,7 @@ public class BaseRoom : MonoBehaviour {
 			// changes.
 			this.windowLight.GetComponent<Animator>().ResetTrigger("Rain");
 			this.windowLight.GetComponent<Animator>().ResetTrigger("Clear");
-			if(this.GH.GetWeather() == Weathers.CLEAR) {
+			if(this.GH.GetWeather() == Weathers.CALM_CLEAR) {
 				this.windowLight.GetComponent<Animator>().SetTrigger("Clear");
 			}
 			else if(this.GH.GetWeather() == Weathers.RAIN) {
@@ -260,7 +260,7 @@ public class BaseRoom : MonoBehaviour {
 				SetLightVariables(animate, false, WindowAnimState.NIGHT, this.windowNightColor, 0f, this.windowNightIntensity);
 		}
 		else if(GH.currentTime >= 61200.0f) {
-			if(GH.GetWeather() == Weathers.CLEAR) {
+			if(GH.GetWeather() == Weathers.CALM_CLEAR) {
 				SetLightVariables(animate, false, WindowAnimState.MORNING, this.windowMorningColor, 0f, this.windowMorningIntensity);
 			}
 			else if(GH.GetWeather() == Weathers.RAIN) {
@@ -268,7 +268,7 @@ public class BaseRoom : MonoBehaviour {
 			}
 		}
 		else if(GH.currentTime >= 36000.0f) {
-			if(GH.GetWeather() == Weathers.CLEAR) {
+			if(GH.GetWeather() == Weathers.CALM_CLEAR) {
 				SetLightVariables(animate, false, WindowAnimState.DAY, this.windowDayColor, this.worldLightOriginalIntensity, this.windowDayIntensity);
 			}
 			else if(GH.GetWeather() == Weathers.RAIN) {
@@ -276,7 +276,7 @@ public class BaseRoom : MonoBehaviour {
 			}
 		}
 		else if(GH.currentTime >= 21600.0f) {
-			if(GH.GetWeather() == Weathers.CLEAR) {
+			if(GH.GetWeather() == Weathers.CALM_CLEAR) {
 				SetLightVariables(animate, false, WindowAnimState.MORNING, this.windowMorningColor, 0f, this.windowMorningIntensity);
 			}
 			else if(GH.GetWeather() == Weathers.RAIN) {
@@ -326,7 +326,7 @@ public class BaseRoom : MonoBehaviour {
 
 	public void UpdateWindowSprite() {
 		if(windowGO != null) {
-			if(GH.GetWeather() == Weathers.CLEAR) {
+			if(GH.GetWeather() == Weathers.CALM_CLEAR) {
 				if(GH.currentTimeOfDay == GameHandler.timeOfDayEnum.MORNING || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.EVENING) {
 					windowGO.GetComponent<BaseWindowTD>().UpdateWindowSprite(BaseWindowTD.WindowState.CLEAR_MORNING);
 				}
@@ -358,7 +358,7 @@ public class BaseRoom : MonoBehaviour {
 	public void CheckDust(bool removeParticles = false, bool changeColorInstantly = false) {
 		if(this.DustAreaGO != null) {
 			if(GH.currentTimeOfDay == GameHandler.timeOfDayEnum.MORNING || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.EVENING) {
-				if(this.GH.GetWeather() == Weathers.CLEAR) {
+				if(this.GH.GetWeather() == Weathers.CALM_CLEAR) {
 					ToggleDust(true, changeColorInstantly);
 				}
 				else {

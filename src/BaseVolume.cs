@@ -218,7 +218,7 @@ public class BaseVolume : MonoBehaviour
     public virtual void ChoiceSelection(InteractionType type)
     {
         chosenIntType = type;
-        GH.WrapperRef.GameHUDScript.DeactivateInteractionMenues();
+        GH.WrapperRef.GameHUDScript.DeactivateInteractionMenues(false);
         CheckForPI();
         PI.isInInteractionMenu = false;
         PI.EmptyPressedButtonsList();

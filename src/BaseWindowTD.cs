@@ -34,7 +34,7 @@ public class BaseWindowTD : MonoBehaviour {
     }
 
     void Update() {
-        if (GH.GetWeather() == myNamespace.Weathers.CLEAR) {
+        if (GH.GetWeather() == myNamespace.Weathers.CALM_CLEAR) {
 
             // code to make shine appear randomly on window sprites
             createShineCounter += Time.deltaTime;

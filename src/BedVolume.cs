@@ -171,8 +171,8 @@ public class BedVolume : LivingRoomVolume
         ResetVarbiables();
 
 
-        // The morning intro is reset unless the player sleeps in LATE_NIGHT.
-        if(GH.currentTimeOfDay != GameHandler.timeOfDayEnum.LATE_NIGHT)
+        // The morning intro is reset unless the player sleeps in NIGHT.
+        if(GH.currentTimeOfDay != GameHandler.timeOfDayEnum.NIGHT)
         {
             GH.NarrationTextRef.hasReadMorningIntro = false;
         }
@@ -487,7 +487,7 @@ public class BedVolume : LivingRoomVolume
         base.LeaveVolume(wasInterrupted);
 
 
-        if (GH.currentTimeOfDay == GameHandler.timeOfDayEnum.LATE_NIGHT || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.LATE_EVENING || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.NIGHT)
+        if (GH.currentTimeOfDay == GameHandler.timeOfDayEnum.NIGHT || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.LATE_EVENING || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.NIGHT)
         {
             livingRoomScript.artificialLight.GetComponent<Light>().enabled = true;
         }

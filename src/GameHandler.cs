@@ -774,7 +774,7 @@ public class GameHandler : MonoBehaviour {
 	}
 
 	public void AddTime(int time, bool alsoShowTime = false, float timeOnHUD = 3, bool checkNarrative = true, Transform customClockCoord = null, bool checkEnding = true) {
-		if (EndingHandlerRef.CurrentEnding == EndTypes.NONE) {
+		if (EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
 			currentTime += time;
 			FormatTime(currentTime);
 
@@ -797,7 +797,7 @@ public class GameHandler : MonoBehaviour {
 			if (EndingHandlerRef && checkEnding) {
 				EndingHandlerRef.CheckEndings (currentTime, currentWeekday);
 			}
-			if (checkNarrative && EndingHandlerRef.CurrentEnding == EndTypes.NONE) {
+			if (checkNarrative && EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
 				CheckNarrationOnExit();
 			}
 
@@ -1487,9 +1487,9 @@ public class GameHandler : MonoBehaviour {
 			saveFile.numOfDaysPassed = numOfDaysPassed;
 			saveFile.currentWeekday = currentWeekday;
 
-			if (EndingHandlerRef.CurrentEnding == EndTypes.NONE) {
+			if (EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
 				saveFile.currentRoomName = currentRoomName;
-			} else if (EndingHandlerRef.CurrentEnding != EndTypes.NONE && currentRoomName == "Hallway") {
+			} else if (EndingHandlerRef.CurrentEnding != EndingTypes.NONE && currentRoomName == "Hallway") {
 				saveFile.currentRoomName = "LivingRoom";
 			} else {
 				saveFile.currentRoomName = currentRoomName;

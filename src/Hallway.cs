@@ -142,7 +142,7 @@ public class Hallway : BaseRoom {
 	}
 
 	public void CheckForcedSleepDoorBlocks() {
-		if(	GH.EndingHandlerRef.CurrentEnding == EndingTypes.NO_ENDING &&
+		if(	GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE &&
 			GH.MentalFortitudeHandlerRef.CheckIfMentalIsAboveSleepLimit() == false)
 		{
 			bathRoomBlockGO.SetActive(true);

@@ -180,7 +180,7 @@ public class InteractionMenu : MonoBehaviour
 			SetSelection(currentSelection);
 			markerCodeRef.MoveToSelection(currentSelection);
 			// The time and mental fortitude HUD are shown only while no ending is active.
-			if (GH.EndingHandlerRef.CurrentEnding == myNamespace.Ending.NONE)
+			if (GH.EndingHandlerRef.CurrentEnding == myNamespace.EndingTypes.NONE)
 			{
 				GH.WrapperRef.GameHUDScript.ShowTimeOnHUD(0f, false, null);
 				GH.WrapperRef.GameHUDScript.ShowMentalFortitudeUI(playerRef, true, 0f);

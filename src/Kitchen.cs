@@ -33,7 +33,7 @@ public class Kitchen : BaseRoom {
 			SinkVolume.GetComponent<KSinkVolume>().AddAllDirtyDish();
 		}
 		// Flies need old food and a saved food type other than NONE.
-		if(GH.GetFoodIsOld() == true && GH.typeOfFoodSave != TypeOfFood.NONE) {
+		if(GH.GetFoodIsOld() == true && GH.typeOfFoodSave != GameHandler.typeOfFood.NONE) {
 			PlayFliesAmb();
 		}
         if(!GH.NarrationTextRef.firstEnteredKCheck)

@@ -62,7 +62,7 @@ public class LivingRoom : BaseRoom {
     /// doorway is blacked out instantly, with no show animation.
     /// </summary>
     public void CheckForcedSleepDoorBlock() {
-        if (GH.EndingHandlerRef.CurrentEnding == myNamespace.Endings.NONE && !GH.MentalFortitudeHandlerRef.CheckIfMentalIsAboveSleepLimit()) {
+        if (GH.EndingHandlerRef.CurrentEnding == myNamespace.EndingTypes.NONE && !GH.MentalFortitudeHandlerRef.CheckIfMentalIsAboveSleepLimit()) {
             BedVolumeGO.GetComponent<BedVolume>().blackDoorwayScriptRef.ToggleBlack(true, true);
         }
     }

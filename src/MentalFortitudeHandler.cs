@@ -823,10 +823,10 @@ public class MentalFortitudeHandler : MonoBehaviour {
 
     public void CheckMFDependentInteractions() {
 
-        if (GH.ThemeHandlerRef.CurrentTheme != Theme.REALITY && GH.EndingHandlerRef.CurrentEnding == Theme.NONE) {
+        if (GH.ThemeHandlerRef.CurrentTheme != Theme.REALITY && GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
             GH.InteractionChoiceRef.CheckWindow();
         }
-        if (GH.EndingHandlerRef.CurrentEnding == Theme.NONE) {
+        if (GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
             GH.InteractionChoiceRef.CheckChat();
             GH.InteractionChoiceRef.CheckDishes();
             GH.InteractionChoiceRef.CheckShower(true);
@@ -876,7 +876,7 @@ public class MentalFortitudeHandler : MonoBehaviour {
     /*Forced Sleep Functions*/
     public void CheckForcedSleep(bool alsoActivateEffects = false) {
 
-        if (GH.GetMFGameplayEnabled() && GH.EndingHandlerRef.CurrentEnding == Theme.NONE) {
+        if (GH.GetMFGameplayEnabled() && GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
             // Strictly below the limit forces sleep; a value equal to forcedSleepLimit does not.
             if (mentalFortitude < forcedSleepLimit) {
                 if (!isForcedToSleep) {
@@ -934,7 +934,7 @@ public class MentalFortitudeHandler : MonoBehaviour {
 
         // forcedSleepEffectsActive keeps blackout, ambience and room-text changes from being
         // started twice.
-        if (GH.GetMFGameplayEnabled() && GH.CurrentRoom != null && GH.EndingHandlerRef.CurrentEnding == Theme.NONE && !forcedSleepEffectsActive) {
+        if (GH.GetMFGameplayEnabled() && GH.CurrentRoom != null && GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE && !forcedSleepEffectsActive) {
 
             GH.CameraRef.ShowBlackOut(false);
             GH.WrapperRef.GameHUDScript.TagNarrationTextForRemoval(true);
@@ -965,7 +965,7 @@ public class MentalFortitudeHandler : MonoBehaviour {
 
             // In the reality theme or once an ending is set, normal narration stays muted after
             // waking.
-            if (GH.ThemeHandlerRef.CurrentTheme != Theme.REALITY && GH.EndingHandlerRef.CurrentEnding == Theme.NONE) {
+            if (GH.ThemeHandlerRef.CurrentTheme != Theme.REALITY && GH.EndingHandlerRef.CurrentEnding == EndingTypes.NONE) {
                 GH.NarrationTextRef.SetCanPlayNormalTexts(true);
             }
         }

@@ -2288,7 +2288,7 @@ public class NarrationTextHandler : MonoBehaviour {
         {
             workLateGeneral_Array[2] = workLateGeneralV3_A_TA.ToString().Split(new Char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         }
-        else if (relation == RelationshipHandler.Relationships.WILSON)
+        else if (relation == RelationshipHandler.Relationships.WILL)
         {
             workLateGeneral_Array[2] = workLateGeneralV3_W_TA.ToString().Split(new Char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         }
@@ -2308,7 +2308,7 @@ public class NarrationTextHandler : MonoBehaviour {
         {
             workVeryLate_3_Missed_Array[1] = workVeryLate_3_Missed_V2_A_TA.ToString().Split(new Char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         }
-        else if (relation == RelationshipHandler.Relationships.WILSON)
+        else if (relation == RelationshipHandler.Relationships.WILL)
         {
             workVeryLate_3_Missed_Array[1] = workVeryLate_3_Missed_V2_W_TA.ToString().Split(new Char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         }

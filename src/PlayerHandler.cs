@@ -125,7 +125,7 @@ public class PlayerHandler : MonoBehaviour
 
 				// Sound and music
 				GH.SoundRef.StopAmbience(myNamespace.Ambiences.FEAR, true, 3f);
-				if (GH.currentTimeOfDay != GameHandler.timeOfDayEnum.NIGHT && GH.EndingHandlerRef.CurrentEnding == myNamespace.Ending.NONE)
+				if (GH.currentTimeOfDay != GameHandler.timeOfDayEnum.NIGHT && GH.EndingHandlerRef.CurrentEnding == myNamespace.EndingTypes.NONE)
 				{
 					GH.SoundRef.PlayMusic(myNamespace.Musics.APARTMENT, true, 3f);
 				}
@@ -281,7 +281,7 @@ public class PlayerHandler : MonoBehaviour
 
 						// Sound and music
 						GH.SoundRef.StopAmbience(myNamespace.Ambiences.SAD, true, 3f);
-						if (changeSoundscape && GH.currentTimeOfDay != GameHandler.timeOfDayEnum.NIGHT && GH.EndingHandlerRef.CurrentEnding == myNamespace.Ending.NONE)
+						if (changeSoundscape && GH.currentTimeOfDay != GameHandler.timeOfDayEnum.NIGHT && GH.EndingHandlerRef.CurrentEnding == myNamespace.EndingTypes.NONE)
 						{
 							GH.SoundRef.PlayMusic(myNamespace.Musics.APARTMENT, true, 3f);
 						}

@@ -65,7 +65,7 @@ public class PlayerMoodHandler : MonoBehaviour {
                 if ( scaredCounter >= scaredCounterMax ) {
                     // Stops being scared after 8 seconds in total away from any fear object;
                     // coming near one resets the count to zero.
-                    GH.PlayerHandlerRef.SetScared( shouldSetBack: false, shouldPlaySfx: true, shouldResetAnimState: true );
+                    GH.PlayerHandlerRef.SetScared( false, true, true );
                 }
             } else {
                 scaredCounter = 0;
@@ -89,7 +89,7 @@ public class PlayerMoodHandler : MonoBehaviour {
                 GH.PlayerHandlerRef.SetSadCounter( sadCounter, false );        // set false to prevent loop
 
                 if ( sadCounter >= sadCounterMax ) {
-                    GH.PlayerHandlerRef.SetSad( shouldSetBack: false, shouldPlaySfx: true, shouldResetAnimState: true );
+                    GH.PlayerHandlerRef.SetSad( false, true, true );
                 }
 
 

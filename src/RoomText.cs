@@ -54,7 +54,7 @@ public class RoomText : MonoBehaviour {
 				}
 			}
 		} else if ((GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY) && (GH.currentWeekday == WeekDay.FRIDAY) && 
-			(GH.currentTimeOfDay == TimeOfDay.DAY) && (GH.WorkHandlerRef.CheckCanWork (true))) {
+			(GH.currentTimeOfDay == GameHandler.timeOfDayEnum.DAY) && (GH.WorkHandlerRef.CheckCanWork (true))) {
 			if (fullRoomName == "Living room") {
 				textRef.text = "Stay";
 			}

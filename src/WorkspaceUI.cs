@@ -296,7 +296,7 @@ public class WorkspaceUI : BaseUI
                 else
                 { ta = Resources.Load(diaryNMTextLocation + GH.DailyChoiceHandlerRef.GetLastDC().question + "/PostIts" + GH.DailyChoiceHandlerRef.GetLastDC().answer + "Stat/Dirty") as TextAsset; }
             }
-            else if (i == 3 && GH.WorkHandlerRef.LateStatus != WorkHandler.WorkExcuseStatus.NONE)
+            else if (i == 3 && GH.WorkHandlerRef.LateStatus != myNamespace.WorkTimeStatus.NOT_LATE)
             {
                 if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY)
                 { ta = Resources.Load(diaryRMTextLocation + GH.DailyChoiceHandlerRef.GetLastDC().question + "/PostIts" + GH.DailyChoiceHandlerRef.GetLastDC().answer + "Stat/Late") as TextAsset; }

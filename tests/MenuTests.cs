@@ -13,4 +13,44 @@ public class MenuTests
 		Assert.Equal(myNamespace.GameState.MAIN_MENU, gh.CurrentState);
 		Assert.Null(EngineHost.Find("SplashHandler"));
 	}
+
+	[Fact]
+	public void OptionsAreKeptAcrossTwoStarts()
+	{
+		GameHandler gh = Start.ToMainMenu();
+		string data = Application.persistentDataPath;
+		Assert.True(EngineHost.Click("OptionsBtn"));
+		EngineHost.Run(2f);
+		Assert.True(EngineHost.SetValue("MusicSlider", 0.25f));
+		Assert.True(EngineHost.SetValue("VSyncToggle", 1f));
+		Assert.True(EngineHost.SetValue("CamShakeToggle", 0f));
+		Assert.True(EngineHost.Click("BackOptionsBtn"));
+		EngineHost.Run(2f);
+
+		gh = Start.ToMainMenu(data);
+		Assert.Equal(0.25f, gh.SoundRef.musicVol, 3);
+		Assert.Equal(1, QualitySettings.vSyncCount);
+		Assert.False(gh.GetIsCamShake());
+	}
+
+	[Fact]
+	public void ExitQuitsTheProgram()
+	{
+		string dll = Path.Combine(Path.GetDirectoryName(typeof(Scenes).Assembly.Location), "Example.dll");
+		var info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + dll + "\" --fast")
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+		};
+		info.Environment["UNITY_PERSISTENT_DATA_PATH"] = Path.Combine(Path.GetTempPath(), "game-tests-quit-" + System.Guid.NewGuid().ToString("N"));
+		using (var p = System.Diagnostics.Process.Start(info))
+		{
+			var output = p.StandardOutput.ReadToEndAsync();
+			p.StandardInput.WriteLine("wait 10");
+			p.StandardInput.WriteLine("click ExitBtn");
+			p.StandardInput.Flush();
+			// Input stays open: only the game's own quit ends the program.
+			Assert.True(p.WaitForExit(60000), "the program did not quit");
+			Assert.Contains("EXITING GAME", output.Result);
+		}
+	}
 }

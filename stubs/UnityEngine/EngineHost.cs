@@ -109,6 +109,11 @@ namespace UnityEngine
 			Physics2D.Reset();
 			PlayerPrefs.Reset();
 			AudioListener.pause = false;
+			AudioListener.volume = 1f;
+			Screen.fullScreen = false;
+			QualitySettings.vSyncCount = 0;
+			Cursor.visible = true;
+			Cursor.lockState = CursorLockMode.None;
 			Log.Clear();
 		}
 	}

@@ -52,7 +52,11 @@ namespace UnityEngine.Events
 		public void Invoke()
 		{
 			foreach (PersistentCall c in persistentCalls.ToArray()) c.Invoke(null);
-			foreach (UnityAction a in listeners.ToArray()) a();
+			foreach (UnityAction a in listeners.ToArray())
+			{
+				try { a(); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 		}
 	}
 
@@ -65,7 +69,11 @@ namespace UnityEngine.Events
 		public void Invoke(T0 arg)
 		{
 			foreach (PersistentCall c in persistentCalls.ToArray()) c.Invoke(arg);
-			foreach (UnityAction<T0> a in listeners.ToArray()) a(arg);
+			foreach (UnityAction<T0> a in listeners.ToArray())
+			{
+				try { a(arg); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 		}
 	}
 }

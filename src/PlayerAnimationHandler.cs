@@ -675,9 +675,9 @@ public class PlayerAnimationHandler : MonoBehaviour
         // Only the z angle is replaced. The x and y of the current rotation are kept.
         Vector3 modRotation = transform.rotation.eulerAngles;
 	    
-        // Directions map to z in 45 degree steps: NONE 0, RIGHT_DOWN 45, RIGHT 90, UP_RIGHT 135,
-        // UP 180, LEFT_UP 225, LEFT 270, DOWN_LEFT 315.
-        if(currentDirection == myNamespace.PlayerDirection.NONE)
+        // Directions map to z in 45 degree steps: NONE and DOWN 0, RIGHT_DOWN 45, RIGHT 90, UP_RIGHT
+        // 135, UP 180, LEFT_UP 225, LEFT 270, DOWN_LEFT 315.
+        if(currentDirection == myNamespace.PlayerDirection.NONE || currentDirection == myNamespace.PlayerDirection.DOWN)
 	    {
 		    modRotation.z = 0.0f;
 	    }

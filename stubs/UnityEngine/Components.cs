@@ -66,6 +66,7 @@ namespace UnityEngine
 	/// <summary>
 	/// What a trigger plays (host side, from a prefab's "clips"): a state of this length, with its
 	/// events. { "trigger": "ShowAnim", "length": 0.5, "state": "Show", "events": [ { "time": 0.5, "functionName": "CanClick" } ] }
+	/// A clip with no trigger is the entry state, played once when the Animator first runs.
 	/// </summary>
 	[Serializable]
 	public class AnimatorClip
@@ -94,6 +95,7 @@ namespace UnityEngine
 		[NonSerialized] Dictionary<string, object> parameters = new Dictionary<string, object>();
 		[NonSerialized] AnimatorClip playing;
 		[NonSerialized] float clipTime;
+		[NonSerialized] bool entered;
 
 		/// <summary>Host API, not Unity's: declares what a trigger plays.</summary>
 		public void AddClip(string trigger, float length, string stateName = null, params AnimationEvent[] events)
@@ -133,7 +135,14 @@ namespace UnityEngine
 
 		void ITicking.Tick(float dt)
 		{
-			if (playing == null || !enabled) return;
+			if (!enabled) return;
+			if (!entered)
+			{
+				entered = true;
+				AnimatorClip entry = clips.FirstOrDefault(x => string.IsNullOrEmpty(x.trigger));
+				if (entry != null && playing == null) { playing = entry; clipTime = 0f; FireEvents(-1f, 0f); }
+			}
+			if (playing == null) return;
 			float step = (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
 			float before = clipTime;
 			clipTime += step;

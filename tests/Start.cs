@@ -18,8 +18,9 @@ public static class Start
 			dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dataFolder);
 		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
+		// The last start is emptied first: a game in progress saves into its own folder as it goes.
 		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
 		Steamworks.SteamClient.Reset();
 		UnityEngine.Random.InitState(7);
 		Scenes.RegisterAll();

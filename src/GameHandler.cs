@@ -538,6 +538,7 @@ public class GameHandler : MonoBehaviour {
 		float fadeTime = ScreenFadeRef.StartFade (new Color (0, 0, 0, 1), 0.2f, 0.1f);
 		yield return new WaitForSeconds (fadeTime + 2);
 		RemoveCurrentRoom ();
+		WrapperRef.GameHUDScript.RemoveInteractionMenues ();
 		WorkHandlerRef.CheckLateStatus ();
 		if (currentWeekday == WeekDay.MONDAY && ThemeHandlerRef.CurrentTheme != Theme.REALITY) {
 			WrapperRef.CreateDayCounter ();

@@ -13,13 +13,14 @@ public static class Start
 	/// <summary>A fresh start: empty data folder (or the given one), splash loaded, run until the main menu is up.</summary>
 	public static GameHandler ToMainMenu(string dataFolder = null)
 	{
+		// The game before is ended first: it saves (OnDisable) into its own folder.
+		EngineHost.Reset();
 		if (dataFolder == null)
 		{
 			dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dataFolder);
 		}
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
-		EngineHost.Reset();
 		Steamworks.SteamClient.Reset();
 		UnityEngine.Random.InitState(7);
 		Scenes.RegisterAll();
@@ -27,6 +28,17 @@ public static class Start
 		Assert.True(EngineHost.Run(30f, () => Handler() != null && Handler().WrapperRef != null && Handler().WrapperRef.MainMenuScript != null), "the main menu did not come up");
 		EngineHost.Run(3f);
 		return Handler();
+	}
+
+	/// <summary>From the main menu: Start, a difficulty button, then run until the game is on.</summary>
+	public static GameHandler NewGame(string difficultyButton = "NormalBtn")
+	{
+		GameHandler gh = ToMainMenu();
+		Assert.True(EngineHost.Click("StartBtn"));
+		EngineHost.Run(3f);
+		Assert.True(EngineHost.Click(difficultyButton));
+		Assert.True(EngineHost.Run(30f, () => gh.CurrentState == myNamespace.GameState.GAME && gh.WrapperRef.MainMenuScript == null), "the game did not start");
+		return gh;
 	}
 
 	public static GameHandler Handler()

@@ -24,6 +24,7 @@ public static class Program
 		bool fast = Array.IndexOf(args, "--fast") >= 0;
 		EngineHost.LogWritten += line => Console.WriteLine("[log] " + line);
 		EngineHost.TextChanged += t => changed[t] = new KeyValuePair<string, float>(t.text, clock);
+		EngineHost.SceneLoaded += name => Console.WriteLine("[scene] " + name);
 		Scenes.RegisterAll();
 		EngineHost.LoadScene("Splash");
 

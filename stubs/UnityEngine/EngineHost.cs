@@ -16,6 +16,9 @@ namespace UnityEngine
 		public static event Action<string> LogWritten;
 		/// <summary>Told when a Text on an active object shows something new.</summary>
 		public static event Action<Text> TextChanged;
+		/// <summary>Told when a scene has been built and woken.</summary>
+		public static event Action<string> SceneLoaded;
+		internal static void SceneBuilt(string sceneName) { if (SceneLoaded != null) SceneLoaded(sceneName); }
 
 		static EngineHost()
 		{

@@ -122,6 +122,7 @@ namespace UnityEngine.SceneManagement
 				activeSceneName = active ?? sceneName;
 				Engine.EndDefer();
 			}
+			EngineHost.SceneBuilt(sceneName);
 		}
 
 		public static Scene GetSceneByName(string name)

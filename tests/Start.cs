@@ -18,8 +18,10 @@ public static class Start
 			dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dataFolder);
 		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
+		// Reset first: tearing down the last start's GameHandler saves an ongoing game (OnDisable)
+		// into the folder set at that time.
 		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
 		Steamworks.SteamClient.Reset();
 		UnityEngine.Random.InitState(7);
 		Scenes.RegisterAll();

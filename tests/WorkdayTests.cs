@@ -299,11 +299,7 @@ public class WorkdayTests
 	[Fact]
 	public void EventChancesAndCooldownsFollowTheDays()
 	{
-		GameHandler gh = Start.ToMainMenu();
-		Assert.True(EngineHost.Click("StartBtn"));
-		EngineHost.Run(3f);
-		Assert.True(EngineHost.Click("NormalBtn"));
-		Assert.True(EngineHost.Run(30f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
+		GameHandler gh = Start.NewGame();
 		EventChanceHandler events = gh.EventChanceRef;
 		System.Action nextDay = () => gh.AddTime(24 * 3600, false, 0, false, null, false);
 

@@ -1,6 +1,9 @@
 // Text trees (job 16): the handler's rules, and a tree run from the start.
+using System;
+using System.Linq;
 using myNamespace;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TextTreeTests
@@ -59,5 +62,65 @@ public class TextTreeTests
 
 		tt.ResetAllCheckers();
 		Assert.True(tt.AreThereRMChatTTsLeft());
+	}
+
+	static void Walk(string axis, float value, Func<bool> until)
+	{
+		EngineHost.Hold(axis, value);
+		Assert.True(EngineHost.Run(10f, until), "walking " + axis);
+		EngineHost.Release(axis);
+	}
+
+	// Waits for the next part's choices, then clicks the left or right one.
+	static void Answer(TextTreeHolder holder, TextTreeHolder.ChoicePlacement side, ref string lastPrompt)
+	{
+		string previous = lastPrompt;
+		Func<TextTreeChoiceHolder> choice = () => holder.GetComponentsInChildren<TextTreeChoiceHolder>().FirstOrDefault(c => c.placement == side);
+		Assert.True(EngineHost.Run(30f, () => choice() != null && holder.textRef.text != previous), "no next part");
+		EngineHost.Run(1f);
+		lastPrompt = holder.textRef.text;
+		choice().buttonHolder.GetComponent<Button>().onClick.Invoke();
+	}
+
+	[Fact]
+	public void PlayingGamesLongEnoughGivesATreeOnce()
+	{
+		GameHandler gh = Start.NewGame();
+		PlayerInput pi = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
+		Transform player = pi.transform;
+		TextTreeHolder holder = gh.WrapperRef.GameHUDScript.textTreeScriptRef;
+		// The new game goes on with the menu's cooking; then to the computer in the living room.
+		Assert.True(EngineHost.Run(40f, () => pi.canMove));
+		Walk("Vertical", 1f, () => player.position.y >= 0f);
+		Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "Hallway");
+		pi = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
+		player = pi.transform;
+		Walk("Vertical", -1f, () => player.position.y <= 0f);
+		Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "LivingRoom");
+		pi = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
+		player = pi.transform;
+		Walk("Horizontal", -1f, () => player.position.x <= 0.5f);
+		Walk("Vertical", 1f, () => pi.interactionVolume != null);
+		int mf = gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat();
+		int time = gh.currentTime;
+		int logStart = EngineHost.Log.Count;
+		EngineHost.Press("Interact");
+		EngineHost.Run(2f);
+		EngineHost.Press("Interact");
+
+		string prompt = null;
+		Answer(holder, TextTreeHolder.ChoicePlacement.RIGHT, ref prompt);
+		Answer(holder, TextTreeHolder.ChoicePlacement.LEFT, ref prompt);
+		Assert.Equal(mf + gh.MentalFortitudeHandlerRef.compTT0P0MF, gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat());
+		Answer(holder, TextTreeHolder.ChoicePlacement.LEFT, ref prompt);
+		Assert.True(EngineHost.Run(30f, () => pi.canMove));
+		Assert.True(gh.currentTime > time);
+		Assert.True(Start.Logged("Triggered Text Tree Effect"));
+		Assert.True(gh.InteractionChoiceRef.canOnlySleepInLR);
+		Assert.True(gh.TextTreeRef.majorComp_Checker[0]);
+
+		// The computer now stays off until bed; the tree is not given again either way.
+		Assert.False(gh.TextTreeRef.CheckForTextTree(InteractionType.COMPUTER_PLAY_GAMES, false));
+		Assert.DoesNotContain(EngineHost.Log.Skip(logStart), l => l.Contains("Exception"));
 	}
 }

@@ -121,7 +121,8 @@ public class WorkdayTests
 	[Fact]
 	public void LeavingEarlyOnFridaySkipsTheDeskAndKeepsTheDoorShut()
 	{
-		GameHandler gh = ContinueAt(WeekDay.FRIDAY, 7 * 3600);
+		// The doubts about leaving (the door's text trees) were had on the days before.
+		GameHandler gh = ContinueAt(WeekDay.FRIDAY, 7 * 3600, g => g.TextTreeRef.minorLeaveForWork_Checker = new[] { true, true });
 		GoToWork(gh);
 		AwaitChoice();
 		Assert.Equal(Asset(DC + "NM/QFri/ChoiceB"), EngineHost.Find("ChoiceBBtn").GetComponentInChildren<Text>().text);

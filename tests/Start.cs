@@ -13,13 +13,14 @@ public static class Start
 	/// <summary>A fresh start: empty data folder (or the given one), splash loaded, run until the main menu is up.</summary>
 	public static GameHandler ToMainMenu(string dataFolder = null)
 	{
+		// The last game saves on being torn down (GameHandler.OnDisable): into its own folder, not the new one.
+		EngineHost.Reset();
 		if (dataFolder == null)
 		{
 			dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dataFolder);
 		}
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
-		EngineHost.Reset();
 		Steamworks.SteamClient.Reset();
 		UnityEngine.Random.InitState(7);
 		Scenes.RegisterAll();

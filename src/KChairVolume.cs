@@ -519,6 +519,7 @@ public class KChairVolume : KitchenVolume
        
 
         // Increases the base time (1 hour = 3600) with the hours or minutes calculated 
+        timeIncrease = 0;
         for (int i = 1; i <= sequencesCompleted; i++)
         {
             timeIncrease += (3600 * Mathf.FloorToInt(Random.Range(hourModifierMin, hourModifierMax + 1.0f))) +

@@ -838,8 +838,9 @@ public class KCounterVolume : KitchenVolume
 
         // One random chunk per completed stage. Random.Range with int arguments excludes the
         // maximum, hence the +1. For a full dinner (5 stages, 5 to 7 minutes each) that is 25 to
-        // 35 minutes, or 1500 to 2100 seconds. timeIncrease is added to, not set here, and
+        // 35 minutes, or 1500 to 2100 seconds. timeIncrease starts from zero, and
         // sequencesCompleted goes back to zero after the roll.
+        timeIncrease = 0;
         for (int i = 1; i <= sequencesCompleted; i++)
         {
             timeIncrease += ((3600 * Mathf.FloorToInt(Random.Range(hourModifierMin, hourModifierMax + 1))) +

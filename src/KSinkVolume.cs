@@ -385,6 +385,7 @@ public class KSinkVolume : KitchenVolume
         hourModifierMin = 0;
         minuteModifierMax = 5;
         minuteModifierMin = 3;
+        timeIncrease = 0;
         for (int i = 1; i <= placedCleanDishCount; i++)
         {
             timeIncrease += (60 * 60) * Mathf.FloorToInt(Random.Range(hourModifierMin, hourModifierMax + 1)) + 60 * Mathf.FloorToInt(Random.Range(minuteModifierMin, minuteModifierMax + 1));

@@ -27,8 +27,9 @@ namespace myNamespace{
 		public bool canInteract;
 	}
 
-	// BLANK is the value of an empty menu slot, so it stays first.
-	public enum InteractionType {BLANK, NONE, BACK, CONTINUE, MAIN_STAT,
+	// BLANK is the value of an empty menu slot, so it stays first; NONE fills the unused slots and
+	// shares its value, so a menu ends there as it does at BLANK.
+	public enum InteractionType {BLANK, NONE = BLANK, BACK, CONTINUE, MAIN_STAT,
 		COMPUTER_PLAY_GAMES, COMPUTER_CHAT, SOFA_WATCH_TV, SOFA_NAP, BED_SLEEP, BED_RECOVER, BED_NAP,
 		GO_TO_WORK, OPEN_DOOR, OPEN_LETTER, TOILET_USE, B_SINK_WASH_HANDS, B_SINK_BRUSH_TEETH, B_SINK_TAKE_PROZAC,
 		BATHTUB_QUICK_SHOWER, BATHTUB_LONG_SHOWER, B_BE_BATHTUB, B_BE_BASIN,

@@ -77,7 +77,7 @@ public class RoomText : MonoBehaviour {
 		} else if (GH.MentalFortitudeHandlerRef.GetIsForcedSleep ()) {
 			// Play "Sleepy" related text
 			SetForcedSleepText();
-		} else if (GH.ThemeHandlerRef.CurrentTheme == Theme.MORNING) {
+		} else if (GH.ThemeHandlerRef.CurrentTheme == Theme.NORMAL) {
 			// Set everything normal
             SetNormalText();
 		} else if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY) {

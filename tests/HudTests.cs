@@ -66,6 +66,7 @@ public class HudTests
 		EngineHost.Press("EscapeButton");
 		Assert.False(menu.isInMenu || pi.isInInteractionMenu);
 		Assert.Equal(GameState.GAME, gh.CurrentState);
+		Assert.False(Start.Logged("Exception"));
 	}
 
 	[Fact]
@@ -85,6 +86,7 @@ public class HudTests
 		// The clock counts its 3 seconds, then hides; the gauge stays until a menu closes.
 		Assert.True(EngineHost.Run(5f, () => hud.clockRef == null));
 		Assert.True(hud.CheckMentalFortitudeUIExists());
+		Assert.False(Start.Logged("Exception"));
 	}
 
 	/// <summary>Runs until the menu backdrop's activity has ended and the room's menus are up.</summary>

@@ -367,7 +367,7 @@ public class ShowerVolume : BathroomVolume
         // Check for shower event
         int whichEvent = 0;                                                     // 0 - no event, 1 to 4 - severity of the hot shower event
 
-        if (GH.ThemeHandlerRef.CurrentTheme == Theme.FANTASY)
+        if (GH.ThemeHandlerRef.CurrentTheme == Theme.NORMAL)
         {
             if (GH.currentWeekday == WeekDay.SUNDAY || GH.currentWeekday == 0)
             {

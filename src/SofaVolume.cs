@@ -250,9 +250,9 @@ public class SofaVolume : LivingRoomVolume
             
             GH.StatRef.StatChangeInteraction(InteractionType.SOFA_WATCH_TV, timeIncrease);
 
-            // In the DEFAULT theme watching TV in the evening or at night gives the positive
+            // In the NORMAL theme watching TV in the evening or at night gives the positive
             // amount; in other themes only daytime does.
-            if (GH.ThemeHandlerRef.CurrentTheme == Theme.DEFAULT)
+            if (GH.ThemeHandlerRef.CurrentTheme == Theme.NORMAL)
             {
                 if (GH.currentTimeOfDay == GameHandler.timeOfDayEnum.EVENING
                     || GH.currentTimeOfDay == GameHandler.timeOfDayEnum.LATE_EVENING

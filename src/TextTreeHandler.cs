@@ -86,8 +86,7 @@ public class TextTreeHandler : MonoBehaviour {
 		} else if (intType == InteractionType.BATHTUB_QUICK_SHOWER || intType == InteractionType.BATHTUB_LONG_SHOWER || intType == InteractionType.TOILET_USE || intType == InteractionType.K_SINK_WASH_DISHES) {
 			// The tree after calling dad comes first, at the next of these activities.
 			if (!reality && !minorCallDad_Checker && GH.InteractionChoiceRef.GetHasCalledDad()) {
-				Pick(null, 0, mode + "CallDad/0", "callDad");
-				found = true;
+				found = Pick(null, 0, mode + "CallDad/0", "callDad");
 			} else {
 				found = PickDay(reality ? RM_minorWeekday_Checker : minorWeekdays_Checker, day, mode + "Weekday/", rm + "weekdays");
 			}
@@ -103,27 +102,30 @@ public class TextTreeHandler : MonoBehaviour {
 	private bool PickNext (bool[] checker, int first, int end, string path, string mfName) {
 		for (int i = first; i < end; i++) {
 			if (!checker[i]) {
-				Pick(checker, i, path + i, mfName);
-				return true;
+				return Pick(checker, i, path + i, mfName);
 			}
 		}
 		return false;
 	}
 
-	// Today's tree, if there is one for this weekday and it was not given; its file is named by the day.
+	// Today's tree, if this weekday has one and it was not given; its file is named by the day.
 	private bool PickDay (bool[] checker, int day, string path, string mfName) {
 		if (day >= checker.Length || checker[day]) {
 			return false;
 		}
-		Pick(checker, day, path + (WeekDay)day, mfName);
-		return true;
+		return Pick(checker, day, path + (WeekDay)day, mfName);
 	}
 
-	private void Pick (bool[] checker, int index, string path, string mfName) {
+	// A tree is there only where its text asset is (a weekday may have none).
+	private bool Pick (bool[] checker, int index, string path, string mfName) {
+		if (Resources.Load("TextAssets/TextTrees/" + path) == null) {
+			return false;
+		}
 		currentChecker = checker;
 		currentIndex = index;
 		currentPath = path;
 		currentMFName = mfName;
+		return true;
 	}
 
 	/// <summary>

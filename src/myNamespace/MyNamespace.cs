@@ -43,7 +43,7 @@ namespace myNamespace{
 	public enum GameState {MAIN_MENU, START_GAME_HELP, GAME, PAUSE_MENU, CINEMATIC, DAY_TIME_COUNTER, WORKSPACE, KITCHEN_WINDOW};
 
 	// The first value is the theme in force until reality is set.
-	public enum Theme {NORMAL, REALITY, DEFAULT, FANTASY, MORNING};
+	public enum Theme {NORMAL, REALITY};
 
 	public enum EndingTypes {NONE = 0, GE_NORMAL, GE_REALITY, BE_REALITY, BE_ALT_END};
 

@@ -153,6 +153,8 @@ public class WorkdayTests
 		Drag(gh, postIt, new Vector3(10.5f, -2f, 0));
 		Assert.True(Vector2.Distance(new Vector2(10.5f, -2f), postIt.transform.position) < 0.2f);
 		Assert.Equal(6, postIt.GetComponent<Renderer>().sortingOrder);
+		// With no eye tracker present the camera follows the mouse to the right.
+		Assert.True(Camera.main.transform.position.x > 1f);
 
 		GameObject mouse = GameObject.FindGameObjectWithTag("WorkspaceMouseGO");
 		Drag(gh, mouse, new Vector3(9f, 6f, 0));

@@ -16,6 +16,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly List<GameObject> deferred = new List<GameObject>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly List<Action> nextFrame = new List<Action>();
 		internal static int frame;
 		static int deferDepth;
 		internal static bool CreatingAsset;
@@ -23,7 +24,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			roots.Clear(); behaviours.Clear(); pendingStart.Clear(); toDestroy.Clear(); deferred.Clear();
+			roots.Clear(); behaviours.Clear(); pendingStart.Clear(); toDestroy.Clear(); deferred.Clear(); nextFrame.Clear();
 			deferDepth = 0; frame = 0;
 		}
 
@@ -203,6 +204,13 @@ namespace UnityEngine
 				if (Alive(b) && b.started) Call(b, "FixedUpdate");
 			Physics2D.Step();
 			RunStarts();
+			// Input events reach the UI in the update phase, after the frame's Starts.
+			foreach (Action a in nextFrame.ToArray())
+			{
+				nextFrame.Remove(a);
+				try { a(); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (Alive(b) && b.started) Call(b, "Update");
 			RunCoroutines(false);
@@ -221,6 +229,8 @@ namespace UnityEngine
 					DestroyNow(d.Key);
 				}
 		}
+
+		internal static void OnNextFrame(Action a) { nextFrame.Add(a); }
 
 		static bool Alive(MonoBehaviour b) { return !b.destroyed && b.isActiveAndEnabled; }
 

@@ -67,25 +67,37 @@ namespace UnityEngine
 		/// <summary>The active scene object of this name, or null.</summary>
 		public static GameObject Find(string name) { return Engine.Find(name); }
 
-		/// <summary>Clicks an active, interactable Button on an object of this name; false if there is none.</summary>
+		/// <summary>
+		/// Clicks an active, interactable Button on an object of this name (or path end, "Holder/Btn");
+		/// false if there is none. The click lands in the next frame, after its Starts, as the
+		/// EventSystem's would.
+		/// </summary>
 		public static bool Click(string objectName)
 		{
-			Button b = Engine.AllSceneObjects().Where(g => g.name == objectName && g.activeInHierarchy)
-				.Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null && x.enabled && x.interactable);
+			Button b = Named(objectName).Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null && x.enabled && x.interactable);
 			if (b == null) return false;
-			b.onClick.Invoke();
+			Engine.OnNextFrame(() => { if (b != null && b.isActiveAndEnabled && b.interactable) b.onClick.Invoke(); });
+			Step(1f / 30f);
 			return true;
 		}
 
 		/// <summary>Sets a Slider's value or a Toggle's state on an object of this name, as a player would.</summary>
 		public static bool SetValue(string objectName, float value)
 		{
-			GameObject g = Engine.AllSceneObjects().FirstOrDefault(x => x.name == objectName && x.activeInHierarchy
-				&& (x.GetComponent<Slider>() != null || x.GetComponent<Toggle>() != null));
+			GameObject g = Named(objectName).FirstOrDefault(x => x.GetComponent<Slider>() != null || x.GetComponent<Toggle>() != null);
 			if (g == null) return false;
-			if (g.GetComponent<Slider>() != null) g.GetComponent<Slider>().value = value;
-			else g.GetComponent<Toggle>().isOn = value != 0f;
+			Engine.OnNextFrame(() =>
+			{
+				if (g.GetComponent<Slider>() != null) g.GetComponent<Slider>().value = value;
+				else g.GetComponent<Toggle>().isOn = value != 0f;
+			});
+			Step(1f / 30f);
 			return true;
+		}
+
+		static IEnumerable<GameObject> Named(string name)
+		{
+			return Engine.AllSceneObjects().Where(g => g.activeInHierarchy && (name.Contains("/") ? ("/" + PathOf(g.transform)).EndsWith("/" + name) : g.name == name));
 		}
 
 		/// <summary>The texts now shown: every Text on an active object, by its path.</summary>

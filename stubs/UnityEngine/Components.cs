@@ -82,9 +82,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string stateName;
-		internal float normalized;
 		public bool IsName(string name) { return stateName == name; }
-		public float normalizedTime { get { return normalized; } }
 	}
 
 	public class Animator : Behaviour, ITicking
@@ -118,19 +116,12 @@ namespace UnityEngine
 		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 		/// <summary>Host API, not Unity's: whether a trigger was set and not used by a clip or reset.</summary>
 		public bool IsTriggerSet(string name) { return parameters.ContainsKey(name) && parameters[name] is bool && (bool)parameters[name]; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo
-			{
-				stateName = playing != null ? playing.state : "Idle",
-				normalized = playing != null && playing.length > 0 ? clipTime / playing.length : 1f
-			};
+			return new AnimatorStateInfo { stateName = playing != null ? playing.state : "Idle" };
 		}
 
 		void ITicking.Tick(float dt)
@@ -199,10 +190,8 @@ namespace UnityEngine
 		public float time { get { return position; } set { position = value; } }
 		public void Play() { playing = true; paused = false; position = 0f; delay = 0f; }
 		public void PlayDelayed(float seconds) { Play(); delay = seconds; }
-		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { playing = false; paused = false; position = 0f; }
 		public void Pause() { if (playing) paused = true; }
-		public void UnPause() { paused = false; }
 
 		void ITicking.Tick(float dt)
 		{
@@ -224,17 +213,14 @@ namespace UnityEngine
 		public Material material = new Material((Shader)null);
 		public int sortingOrder;
 		public string sortingLayerName = "Default";
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 	public class MeshRenderer : Renderer { }
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
@@ -247,7 +233,6 @@ namespace UnityEngine
 	{
 		public Color backgroundColor;
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera") ?? GameObject.Find("Main Camera"); return g != null ? g.GetComponent<Camera>() : null; } }
 
 		float UnitsPerPixel { get { return orthographicSize * 2f / Screen.height; } }
@@ -314,7 +299,6 @@ namespace UnityEngine
 	{
 		public float alpha = 1f;
 		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 
 	public struct GUIStyleState { public Color textColor; }

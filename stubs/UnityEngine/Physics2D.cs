@@ -8,8 +8,6 @@ namespace UnityEngine
 {
 	public class Rigidbody2D : Component
 	{
-		public bool isKinematic;
-		public float gravityScale = 1f;
 	}
 
 	public class Collider2D : Behaviour

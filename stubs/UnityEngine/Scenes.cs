@@ -47,7 +47,6 @@ namespace UnityEngine
 
 	public class AssetBundleManifest : Object
 	{
-		public string[] GetAllDependencies(string assetBundleName) { return new string[0]; }
 	}
 }
 
@@ -129,7 +128,6 @@ namespace UnityEngine.SceneManagement
 		{
 			return loaded.Contains(name) ? new Scene { sceneName = name } : new Scene();
 		}
-		public static Scene GetActiveScene() { return new Scene { sceneName = activeSceneName }; }
 
 		public static void MergeScenes(Scene sourceScene, Scene destinationScene)
 		{

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return Engine.frame; } }
 		public static float timeScale { get { return scale; } set { scale = value < 0 ? 0 : value; } }
 
 		internal static void Advance(float dt)
@@ -61,9 +60,7 @@ namespace UnityEngine
 		internal static string Mouse(int b) { return "mouse:" + b; }
 
 		public static float GetAxis(string axisName) { float v; return held.Contains(axisName) && axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return Down(buttonName); }
-		public static bool GetKey(KeyCode key) { return held.Contains(Key(key)); }
 		public static bool GetKeyDown(KeyCode key) { return Down(Key(key)); }
 		public static bool GetMouseButtonDown(int button) { return Down(Mouse(button)); }
 		public static bool GetMouseButtonUp(int button) { return Up(Mouse(button)); }

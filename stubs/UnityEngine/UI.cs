@@ -48,7 +48,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			foreach (PersistentCall c in persistentCalls.ToArray()) c.Invoke(null);
@@ -90,7 +89,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class Text : Graphic
@@ -115,11 +113,8 @@ namespace UnityEngine.UI
 		public float preferredWidth { get { return m_Text.Length * fontSize * 0.5f; } }
 	}
 
-	public enum NavigationMode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
-
 	public struct Navigation
 	{
-		public NavigationMode mode;
 		public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
 	}
 

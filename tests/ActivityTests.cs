@@ -6,13 +6,11 @@ using myNamespace;
 // A new game from the start, then the player at a volume choosing an item as a player would.
 public static class Act
 {
+	/// <summary>A new game whose backdrop activity has ended, the player free to walk.</summary>
 	public static GameHandler NewGame()
 	{
-		GameHandler gh = Start.ToMainMenu();
-		Assert.True(EngineHost.Run(15f, () => EngineHost.Click("StartBtn")));
-		EngineHost.Run(3f);
-		Assert.True(EngineHost.Run(5f, () => EngineHost.Click("NormalBtn")));
-		Assert.True(EngineHost.Run(40f, () => gh.CurrentState == GameState.GAME && gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
+		GameHandler gh = Start.NewGame();
+		Assert.True(EngineHost.Run(40f, () => gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
 		EngineHost.Run(5f);
 		return gh;
 	}

@@ -47,15 +47,12 @@ public class CoreTests
 	[Fact]
 	public void ContinueResumesTheSavedRoomDayAndTimeAndItsForcedSleep()
 	{
-		GameHandler gh = Start.ToMainMenu();
-		string data = Application.persistentDataPath;
-		gh.hasOngoingGame = true;
-		Act.SetTime(gh, WeekDay.WEDNESDAY, 14, 5);
-		gh.SetCurrentRoomName("LivingRoom");
-		gh.MentalFortitudeHandlerRef.SetMentalFortitudeStat(5);
-		gh.Save();
-
-		gh = Start.ToMainMenu(data);
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			Act.SetTime(g, WeekDay.WEDNESDAY, 14, 5);
+			g.SetCurrentRoomName("LivingRoom");
+			g.MentalFortitudeHandlerRef.SetMentalFortitudeStat(5);
+		});
 		string[] paragraph = Resources.Load<TextAsset>("TextAssets/MainMenu/NM/Continue/Cont_Paragraph").text.Split('|');
 		Assert.Contains(EngineHost.VisibleTexts(), t => t.Value == paragraph[0] + "WEDNESDAY" + paragraph[1] + "14:05.");
 		Assert.True(EngineHost.Click("StartBtn"));

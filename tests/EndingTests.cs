@@ -11,14 +11,13 @@ public class EndingTests
 	/// <summary>Writes the save through a booted game, starts afresh on it and clicks Continue.</summary>
 	static GameHandler ContinueFrom(string room, Action<GameHandler> set = null)
 	{
-		GameHandler gh = Start.ToMainMenu();
-		gh.hasOngoingGame = true;
-		gh.currentWeekday = WeekDay.SATURDAY;
-		gh.currentTime = gh.EndingHandlerRef.endingStartTime + 60;
-		gh.SetCurrentRoomName(room);
-		if (set != null) set(gh);
-		gh.Save();
-		gh = Start.ToMainMenu(Application.persistentDataPath);
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			g.currentWeekday = WeekDay.SATURDAY;
+			g.currentTime = g.EndingHandlerRef.endingStartTime + 60;
+			g.SetCurrentRoomName(room);
+			if (set != null) set(g);
+		});
 		Assert.True(EngineHost.Click("StartBtn"));
 		return gh;
 	}
@@ -29,25 +28,16 @@ public class EndingTests
 		gh.WrapperRef.rmHasPlayedRealityIntro = true;
 	}
 
-	static bool Shown(string text) { return EngineHost.VisibleTexts().Any(t => t.Value == text); }
-
 	static string Asset(string path) { return ((TextAsset)Resources.Load("TextAssets/" + path)).text; }
-
-	static void Walk(string axis, float value, Func<bool> until)
-	{
-		EngineHost.Hold(axis, value);
-		Assert.True(EngineHost.Run(10f, until), "did not get there walking " + axis);
-		EngineHost.Release(axis);
-	}
 
 	/// <summary>Walks into the named volume and takes the first item of its menu.</summary>
 	static void Use(GameHandler gh, string axis, float value, string volume, string item)
 	{
 		PlayerInput input = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
-		Walk(axis, value, () => input.interactionVolume != null && input.interactionVolume.name == volume);
+		Start.Walk(axis, value, () => input.interactionVolume != null && input.interactionVolume.name == volume);
 		EngineHost.Press("Interact");
 		EngineHost.Run(1f);
-		Assert.True(Shown(item), item + " is not in the menu");
+		Assert.True(Start.Shown(item), item + " is not in the menu");
 		EngineHost.Press("Interact");
 	}
 
@@ -78,13 +68,13 @@ public class EndingTests
 	static string ReadLetter(GameHandler gh)
 	{
 		Continued(gh);
-		Walk("Horizontal", 1f, () => gh.CurrentRoom.name == "Hallway");
-		Walk("Horizontal", 1f, () => gh.CurrentRoomScript.player.transform.position.x >= 2.2f);
+		Start.Walk("Horizontal", 1f, () => gh.CurrentRoom.name == "Hallway");
+		Start.Walk("Horizontal", 1f, () => gh.CurrentRoomScript.player.transform.position.x >= 2.2f);
 		Use(gh, "Vertical", -1f, "LetterVol", "Open Letter");
-		Assert.True(EngineHost.Run(10f, () => Shown("Press Enter to Rip")));
+		Assert.True(EngineHost.Run(10f, () => Start.Shown("Press Enter to Rip")));
 		string violations = EngineHost.Find("Violations").GetComponent<UnityEngine.UI.Text>().text;
 		EngineHost.Press("Interact");
-		Assert.True(EngineHost.Run(5f, () => Shown("Press Enter to Unravel")));
+		Assert.True(EngineHost.Run(5f, () => Start.Shown("Press Enter to Unravel")));
 		EngineHost.Press("Interact");
 		EngineHost.Run(15f);
 		EngineHost.Press("Interact");
@@ -107,7 +97,7 @@ public class EndingTests
 		EngineHost.Run(36f);
 		EngineHost.Press("Interact");
 		string call = Asset("NarrationTexts/Ending/Good/Phone/V3").Split('|')[0];
-		Assert.True(EngineHost.Run(10f, () => Shown(call)));
+		Assert.True(EngineHost.Run(10f, () => Start.Shown(call)));
 		Assert.True(EngineHost.Run(90f, () => EngineHost.Find("CreditsHolder") != null));
 		Assert.True(Start.Logged("achievement unlocked: C_CALL") && Start.Logged("achievement unlocked: GE"));
 		Assert.False(Start.Logged("Exception"));
@@ -124,10 +114,10 @@ public class EndingTests
 		gh = Start.ToMainMenu(Application.persistentDataPath);
 		Assert.Equal(Theme.REALITY, gh.ThemeHandlerRef.CurrentTheme);
 		Assert.Equal(WeekDay.SUNDAY, gh.currentWeekday);
-		Assert.True(Shown(Asset("MainMenu/RM/FirstStart/Idle/Cont_Paragraph")));
+		Assert.True(Start.Shown(Asset("MainMenu/RM/FirstStart/Idle/Cont_Paragraph")));
 		Assert.True(EngineHost.Click("ExitBtn"));
 		Assert.True(EngineHost.Run(30f, () => gh.WrapperRef.MainMenuScript.GetCanClickButtons()));
-		Assert.True(Shown(Asset("MainMenu/RM/FirstStart/Clicked/Exit")));
+		Assert.True(Start.Shown(Asset("MainMenu/RM/FirstStart/Clicked/Exit")));
 		Assert.True(EngineHost.Click("StartBtn"));
 		Assert.True(EngineHost.Run(60f, () => EngineHost.Find("RealityStartSeq") == null));
 		Assert.Equal(GameState.GAME, gh.CurrentState);
@@ -149,15 +139,15 @@ public class EndingTests
 		Assert.Contains(Asset("BadEndLetter/Violations/Home/Part1") + 2 + Asset("BadEndLetter/Violations/Home/Part2"), violations);
 		Assert.Contains(Asset("BadEndLetter/Violations/Late/Part1") + 1 + Asset("BadEndLetter/Violations/Late/Part2"), violations);
 
-		Walk("Vertical", 1f, () => gh.CurrentRoomScript.player.transform.position.y >= 0f);
-		Walk("Horizontal", 1f, () => gh.CurrentRoom.name == "BathRoom");
-		Walk("Horizontal", 1f, () => gh.CurrentRoomScript.player.transform.position.x >= 0f);
+		Start.Walk("Vertical", 1f, () => gh.CurrentRoomScript.player.transform.position.y >= 0f);
+		Start.Walk("Horizontal", 1f, () => gh.CurrentRoom.name == "BathRoom");
+		Start.Walk("Horizontal", 1f, () => gh.CurrentRoomScript.player.transform.position.x >= 0f);
 		Use(gh, "Vertical", 1f, "BasinVol", "Overdose");
 		EngineHost.Run(3f);
 		Use(gh, "Horizontal", 1f, "ShowerVol", "Finality");
 		Assert.True(EngineHost.Run(150f, () => EngineHost.Find("CreditsHolder") != null));
 		EngineHost.Run(1f);
-		Assert.True(Shown(Asset("NarrationTexts/Credits/BE_End")));
+		Assert.True(Start.Shown(Asset("NarrationTexts/Credits/BE_End")));
 		Assert.True(Start.Logged("achievement unlocked: BE_BATH"));
 		Assert.True(gh.EndingHandlerRef.GetHasFinishedRM());
 		Assert.False(Start.Logged("Exception"));

@@ -41,6 +41,27 @@ public static class Start
 		return gh;
 	}
 
+	/// <summary>A game saved through a booted one, as set leaves it, then a fresh start on that save, at the main menu.</summary>
+	public static GameHandler SavedGame(Action<GameHandler> set)
+	{
+		GameHandler gh = ToMainMenu();
+		string data = Application.persistentDataPath;
+		gh.hasOngoingGame = true;
+		set(gh);
+		gh.Save();
+		return ToMainMenu(data);
+	}
+
+	/// <summary>Holds an axis until the condition holds (at most 10 s).</summary>
+	public static void Walk(string axis, float value, Func<bool> until)
+	{
+		EngineHost.Hold(axis, value);
+		Assert.True(EngineHost.Run(10f, until), "did not get there walking " + axis);
+		EngineHost.Release(axis);
+	}
+
+	public static bool Shown(string text) { return EngineHost.VisibleTexts().Any(t => t.Value == text); }
+
 	public static GameHandler Handler()
 	{
 		GameObject g = EngineHost.Find("GameHandler");

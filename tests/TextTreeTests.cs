@@ -64,13 +64,6 @@ public class TextTreeTests
 		Assert.True(tt.AreThereRMChatTTsLeft());
 	}
 
-	static void Walk(string axis, float value, Func<bool> until)
-	{
-		EngineHost.Hold(axis, value);
-		Assert.True(EngineHost.Run(10f, until), "walking " + axis);
-		EngineHost.Release(axis);
-	}
-
 	// Waits for the next part's choices, then clicks the left or right one.
 	static void Answer(TextTreeHolder holder, TextTreeHolder.ChoicePlacement side, ref string lastPrompt)
 	{
@@ -91,16 +84,16 @@ public class TextTreeTests
 		TextTreeHolder holder = gh.WrapperRef.GameHUDScript.textTreeScriptRef;
 		// The new game goes on with the menu's cooking; then to the computer in the living room.
 		Assert.True(EngineHost.Run(40f, () => pi.canMove));
-		Walk("Vertical", 1f, () => player.position.y >= 0f);
-		Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "Hallway");
+		Start.Walk("Vertical", 1f, () => player.position.y >= 0f);
+		Start.Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "Hallway");
 		pi = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
 		player = pi.transform;
-		Walk("Vertical", -1f, () => player.position.y <= 0f);
-		Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "LivingRoom");
+		Start.Walk("Vertical", -1f, () => player.position.y <= 0f);
+		Start.Walk("Horizontal", -1f, () => gh.CurrentRoom.name == "LivingRoom");
 		pi = gh.CurrentRoomScript.player.GetComponent<PlayerInput>();
 		player = pi.transform;
-		Walk("Horizontal", -1f, () => player.position.x <= 0.5f);
-		Walk("Vertical", 1f, () => pi.interactionVolume != null);
+		Start.Walk("Horizontal", -1f, () => player.position.x <= 0.5f);
+		Start.Walk("Vertical", 1f, () => pi.interactionVolume != null);
 		int mf = gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat();
 		int time = gh.currentTime;
 		int logStart = EngineHost.Log.Count;

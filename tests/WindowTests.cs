@@ -31,8 +31,6 @@ public class WindowTests
 		return gh;
 	}
 
-	static bool Shows(string text) { return EngineHost.VisibleTexts().Any(t => t.Value == text); }
-
 	[Fact]
 	public void LookingOutShowsTheWindowViewUntilEscapeTakesThePlayerBackCalmer()
 	{
@@ -79,7 +77,7 @@ public class WindowTests
 		EngineHost.Run(0.5f);
 		EngineHost.Press("Interact");
 
-		Assert.True(EngineHost.Run(3f, () => Shows(gh.NarrationTextRef.callDad_Array[0])));
+		Assert.True(EngineHost.Run(3f, () => Start.Shown(gh.NarrationTextRef.callDad_Array[0])));
 		AudioSource callDadMusic = gh.SoundRef.NM_CallDad_Music_Col.MusicCollection[2];
 		Assert.True(EngineHost.Run(10f, () => callDadMusic.isPlaying));
 		Assert.True(EngineHost.Run(20f, () => gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
@@ -90,7 +88,7 @@ public class WindowTests
 		EngineHost.Run(10f);
 		EngineHost.Press("Interact");
 		EngineHost.Run(1f);
-		Assert.True(Shows("Look"));
+		Assert.True(Start.Shown("Look"));
 		Assert.DoesNotContain(EngineHost.VisibleTexts(), t => t.Value.StartsWith("Call Dad"));
 
 		// The save the call left (a copy: tearing this start down saves again).
@@ -108,7 +106,7 @@ public class WindowTests
 		Assert.True(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat() < gh.MentalFortitudeHandlerRef.callDadReq);
 		EngineHost.Press("Interact");
 		EngineHost.Run(1f);
-		Assert.True(Shows("Call Dad," + gh.MentalFortitudeHandlerRef.preReqText + gh.MentalFortitudeHandlerRef.callDadReq));
+		Assert.True(Start.Shown("Call Dad," + gh.MentalFortitudeHandlerRef.preReqText + gh.MentalFortitudeHandlerRef.callDadReq));
 		EngineHost.Press("Vertical", -1f);
 		EngineHost.Run(0.5f);
 		EngineHost.Press("Interact");

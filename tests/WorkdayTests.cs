@@ -12,16 +12,13 @@ public class WorkdayTests
 	/// <summary>A game saved in the hallway on this day and time (and what setUp changes), continued from the main menu.</summary>
 	static GameHandler ContinueAt(WeekDay day, int time, System.Action<GameHandler> setUp = null)
 	{
-		GameHandler gh = Start.ToMainMenu();
-		string data = Application.persistentDataPath;
-		gh.hasOngoingGame = true;
-		gh.currentWeekday = day;
-		gh.currentTime = time;
-		gh.SetCurrentRoomName("Hallway");
-		if (setUp != null) setUp(gh);
-		gh.Save();
-
-		gh = Start.ToMainMenu(data);
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			g.currentWeekday = day;
+			g.currentTime = time;
+			g.SetCurrentRoomName("Hallway");
+			if (setUp != null) setUp(g);
+		});
 		Assert.True(EngineHost.Click("StartBtn"));
 		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
 		EngineHost.Run(2f);
@@ -36,7 +33,7 @@ public class WorkdayTests
 		Assert.True(EngineHost.Run(2f, () => input.interactionVolume != null && input.interactionVolume.name == "FrontDoorVol"));
 		EngineHost.Release("Vertical");
 		EngineHost.Press("Interact");
-		Assert.True(EngineHost.Run(2f, () => Shown("Go to work")));
+		Assert.True(EngineHost.Run(2f, () => Start.Shown("Go to work")));
 		EngineHost.Press("Interact");
 	}
 
@@ -49,7 +46,6 @@ public class WorkdayTests
 
 	static string Asset(string path) { return Resources.Load<TextAsset>(path).text; }
 	static Text TextOf(string name) { return EngineHost.Find(name).GetComponent<Text>(); }
-	static bool Shown(string text) { return EngineHost.VisibleTexts().Any(t => t.Value == text); }
 
 	/// <summary>Keeps the pointer on a world point while the camera follows it.</summary>
 	static void PointAt(GameHandler gh, Vector3 world, float seconds = 1.5f)

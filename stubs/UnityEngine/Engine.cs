@@ -19,7 +19,6 @@ namespace UnityEngine
 		static readonly List<Action> nextFrame = new List<Action>();
 		internal static int frame;
 		static int deferDepth;
-		internal static bool CreatingAsset;
 		internal static bool Building { get { return deferDepth > 0; } }
 
 		internal static void Reset()

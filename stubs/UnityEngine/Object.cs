@@ -62,7 +62,7 @@ namespace UnityEngine
 		internal GameObject(string name, bool asAsset)
 		{
 			this.name = name;
-			isAsset = asAsset || Engine.CreatingAsset;
+			isAsset = asAsset;
 			tr = new Transform();
 			tr.Attach(this);
 			components.Add(tr);

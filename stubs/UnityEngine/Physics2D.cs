@@ -70,14 +70,16 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider2D> all = Active();
+			// Each collider's body and box are looked up once a step, not once a pair.
+			Rigidbody2D[] body = all.Select(c => c.Body).ToArray();
+			Bounds[] box = all.Select(c => c.bounds).ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
-					Collider2D a = all[i], b = all[j];
-					Rigidbody2D ra = a.Body, rb = b.Body;
+					Rigidbody2D ra = body[i], rb = body[j];
 					if (ra == null && rb == null || ra != null && ra == rb) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add(Order(a, b));
+					if (box[i].Intersects(box[j])) now.Add(Order(all[i], all[j]));
 				}
 			foreach (var p in now)
 				Report(p, touching.Contains(p) ? "Stay" : "Enter");

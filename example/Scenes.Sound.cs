@@ -298,7 +298,6 @@ public static partial class Scenes
         for (int i = 0; i < count; i++)
         {
             AudioSource source = holder.AddComponent<AudioSource>();
-            source.playOnAwake = false;
             source.loop = loop;
             // ENGINE: a blank clip; no sample data is set.
             source.clip = AudioClip.Create(holder.name + "_" + i, (int)(44100 * seconds), 1, 44100, false);

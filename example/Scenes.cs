@@ -1,5 +1,4 @@
 // Builds the engine scenes the code expects (splash, "Game", the six kitchen-window views), as the editor would have saved them.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -83,7 +82,6 @@ public static partial class Scenes
         GameHandler gameHandler = gameHandlerGO.AddComponent<GameHandler>();
         gameHandler.versionTextRef = Child(canvas.transform, "VersionText").AddComponent<Text>();
         gameHandler.ScreenFadeRef = screenFade; // [HideInInspector] but serialized; never set in code
-        gameHandler.listOfDirtyPlates = new List<GameObject>(); // Unity deserializes an empty list
 
         BuildSoundHandler();
 

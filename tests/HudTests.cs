@@ -80,7 +80,7 @@ public class HudTests
 
 		EngineHost.Press("Interact");
 		EngineHost.Run(0.5f);
-		Assert.Equal(gh.FormatTime(gh.currentTime), hud.clockRef.GetComponentInChildren<Text>().text);
+		Assert.Equal(gh.FormatTime(gh.currentTime), hud.clockRef.GetComponent<ClockUIHolder>().textGO.GetComponent<Text>().text);
 		Assert.True(hud.CheckMentalFortitudeUIExists());
 		Assert.Equal(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat().ToString(), EngineHost.Find("MentalFortitude(Clone)").transform.Find("MFHolder/Text").GetComponent<Text>().text);
 		// The clock counts its 3 seconds, then hides; the gauge stays until a menu closes.

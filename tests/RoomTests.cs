@@ -12,7 +12,7 @@ public class RoomTests
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		Assert.Same(gh.CurrentRoomScript.player, player);
 		BaseVolume volume = player.GetComponent<PlayerInput>().interactionVolume.GetComponent<BaseVolume>();
-		Assert.True(volume.transform.IsChildOf(gh.CurrentRoom.transform));
+		Assert.Contains(volume, gh.CurrentRoom.GetComponentsInChildren<BaseVolume>());
 		Assert.Equal(volume.enterCoord.transform.position, player.transform.position);
 		Assert.False(Start.Logged("Exception"));
 	}

@@ -99,8 +99,8 @@ public class WorkdayTests
 		GoToWork(gh);
 		AwaitChoice();
 		Assert.Equal(Asset(DC + "NM/Q5/Question"), TextOf("QuestionText").text);
-		Assert.Equal(Asset(DC + "NM/Q5/ChoiceB"), EngineHost.Find("ChoiceBBtn").GetComponentInChildren<Text>().text);
-		Assert.Equal(Asset(DC + "NM/Q5/ChoiceA") + " Requires 45", EngineHost.Find("ChoiceABtn").GetComponentInChildren<Text>().text);
+		Assert.Equal(Asset(DC + "NM/Q5/ChoiceB"), gh.WrapperRef.DailyChoiceUIScript.ChoiceBText.text);
+		Assert.Equal(Asset(DC + "NM/Q5/ChoiceA") + " Requires 45", gh.WrapperRef.DailyChoiceUIScript.ChoiceAText.text);
 		Assert.False(EngineHost.Click("ChoiceABtn"));
 		Assert.True(EngineHost.Click("ChoiceBBtn"));
 
@@ -121,7 +121,7 @@ public class WorkdayTests
 		GameHandler gh = ContinueAt(WeekDay.FRIDAY, 7 * 3600, g => g.TextTreeRef.minorLeaveForWork_Checker = new[] { true, true });
 		GoToWork(gh);
 		AwaitChoice();
-		Assert.Equal(Asset(DC + "NM/QFri/ChoiceB"), EngineHost.Find("ChoiceBBtn").GetComponentInChildren<Text>().text);
+		Assert.Equal(Asset(DC + "NM/QFri/ChoiceB"), gh.WrapperRef.DailyChoiceUIScript.ChoiceBText.text);
 		Assert.True(EngineHost.Click("ChoiceBBtn"));
 		Assert.True(EngineHost.Run(40f, () => gh.CurrentRoom != null && gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
 		Assert.Equal("Hallway", gh.CurrentRoom.name);
@@ -140,9 +140,9 @@ public class WorkdayTests
 		Assert.Equal(Asset(DC + "NM/QMon/DiaryA/Left"), TextOf("LeftDiaryText").text);
 		Assert.Equal(Asset(DC + "NM/QMon/DiaryA/Right"), TextOf("RightDiaryText").text);
 		Assert.Equal(Asset(DC + "NM/QMon/NotebookA"), TextOf("NotebookText").text);
-		GameObject[] postIts = GameObject.FindGameObjectsWithTag("WorkspacePostit");
+		PostIt[] postIts = gh.WorkspaceGO.GetComponentsInChildren<PostIt>();
 		Assert.Equal(Enumerable.Range(1, 5).Select(n => Asset(DC + "NM/QMon/PostItsA/P" + n)),
-			postIts.Select(p => p.GetComponentInChildren<Text>().text));
+			postIts.Select(p => p.GetComponentsInChildren<Text>()[0].text));
 
 		// The post-it on top where the pointer grabs is lifted above the others and follows.
 		GameObject postIt = Physics2D.Raycast(postIts[0].transform.position, Vector2.zero).collider.gameObject;
@@ -162,7 +162,7 @@ public class WorkdayTests
 		Assert.NotEqual(turned, pencil.transform.rotation);
 		Assert.True(Vector3.Distance(pencil.originalPos, pencil.transform.position) <= 0.71f);
 
-		GameObject stick = GameObject.FindGameObjectsWithTag("WorkspaceFoodBoxStick").OrderBy(s => s.GetComponent<SpriteRenderer>().sortingOrder).First();
+		GameObject stick = gh.WorkspaceGO.GetComponentsInChildren<FoodBoxStick>().OrderBy(s => s.GetComponent<SpriteRenderer>().sortingOrder).First().gameObject;
 		Click(gh, stick);
 		Assert.Equal(2, stick.GetComponent<SpriteRenderer>().sortingOrder);
 
@@ -191,7 +191,7 @@ public class WorkdayTests
 		Assert.Equal(WorkTimeStatus.VERY_LATE, gh.WorkHandlerRef.LateStatus);
 		Assert.Equal(1, gh.WorkHandlerRef.numOfWorkdaysLate);
 		string late = DC + "NM/Q" + gh.DailyChoiceHandlerRef.GetLastDC().question + "/PostItsBStat/Late";
-		Assert.Contains(Asset(late), GameObject.FindGameObjectsWithTag("WorkspacePostit").Select(p => p.GetComponentInChildren<Text>().text));
+		Assert.Contains(Asset(late), gh.WorkspaceGO.GetComponentsInChildren<PostIt>().Select(p => p.GetComponentsInChildren<Text>()[0].text));
 		Assert.True(EngineHost.Run(60f, () => gh.MouseInputRef != null));
 		EngineHost.Press("Interact");
 		Assert.True(EngineHost.Run(20f, () => gh.CurrentRoom != null));

@@ -18,7 +18,6 @@ namespace Steamworks
 	{
 		public static bool Init() { return true; }
 		public static void RunCallbacks() { SteamClient.Dispatch(); }
-		public static void Shutdown() { }
 	}
 
 	public sealed class Callback<T>

@@ -1,5 +1,5 @@
 // Stand-in for the Tobii EyeX SDK for Unity: an eye tracker that is absent. The user is never
-// present, the gaze point is never valid and no component has gaze, so the game takes its mouse paths.
+// present, the gaze point is blank and no component has gaze, so the game takes its mouse paths.
 using UnityEngine;
 using Tobii.EyeX.Framework;
 
@@ -18,7 +18,6 @@ public enum EyeXUserPresence { Unknown, Present, NotPresent }
 public struct EyeXGazePoint
 {
 	public Vector2 Screen;
-	public bool IsValid;
 }
 
 public interface IEyeXDataProvider<T>
@@ -34,7 +33,7 @@ public class EyeXHost
 
 	class GazePointProvider : IEyeXDataProvider<EyeXGazePoint>
 	{
-		public EyeXGazePoint Last { get { return new EyeXGazePoint { IsValid = false }; } }
+		public EyeXGazePoint Last { get { return new EyeXGazePoint(); } }
 		public void Start() { }
 		public void Stop() { }
 	}

@@ -49,7 +49,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Shader shader;
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; shader = source.shader; }
 	}
 
 	/// <summary>An animation event: at time in the clip, functionName is called on the Animator's object.</summary>
@@ -181,7 +180,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool playOnAwake;
 		public bool ignoreListenerPause;
 		[NonSerialized] bool playing, paused;
 		[NonSerialized] float position, delay;
@@ -225,7 +223,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public float intensity = 1f;
-		public float range = 10f;
 	}
 
 	/// <summary>An orthographic camera: screen points map to the world around its position.</summary>

@@ -130,7 +130,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			List<T> list = new List<T>();
@@ -161,10 +160,6 @@ namespace UnityEngine
 		{
 			return Engine.AllSceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.AllSceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -177,11 +172,8 @@ namespace UnityEngine
 		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 	}
 
 	public enum Space { World, Self }
@@ -219,8 +211,6 @@ namespace UnityEngine
 			set { localRot = parentTr == null ? value.Valid() : (parentTr.rotation.Inverse() * value).Valid(); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -229,7 +219,6 @@ namespace UnityEngine
 			Vector3 v = rotation.Inverse() * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 t, Space relativeTo = Space.Self)
 		{
@@ -282,7 +271,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
 
 		public System.Collections.IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
@@ -296,6 +284,5 @@ namespace UnityEngine
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
-		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 	}
 }

@@ -42,7 +42,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public Collider2D otherCollider;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -50,7 +49,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -106,8 +104,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				Send(a, "OnCollision" + phase + "2D", new Collision2D { collider = b, otherCollider = a });
-				Send(b, "OnCollision" + phase + "2D", new Collision2D { collider = a, otherCollider = b });
+				Send(a, "OnCollision" + phase + "2D", new Collision2D { collider = b });
+				Send(b, "OnCollision" + phase + "2D", new Collision2D { collider = a });
 			}
 		}
 
@@ -123,7 +121,7 @@ namespace UnityEngine
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			Collider2D hit = Active().Where(c => c.bounds.Contains(origin)).OrderByDescending(c => c.GetInstanceID()).FirstOrDefault();
-			return new RaycastHit2D { collider = hit, point = origin };
+			return new RaycastHit2D { collider = hit };
 		}
 	}
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-		public bool unloaded;
 
 		public static AssetBundle LoadFromFile(string path)
 		{
@@ -42,7 +41,7 @@ namespace UnityEngine
 			}
 			return new AssetBundleRequest { loaded = o, done = true, progressValue = 1f };
 		}
-		public void Unload(bool unloadAllLoadedObjects) { unloaded = true; assets.Clear(); }
+		public void Unload(bool unloadAllLoadedObjects) { assets.Clear(); }
 	}
 
 	public class AssetBundleManifest : Object
@@ -58,7 +57,6 @@ namespace UnityEngine.SceneManagement
 	{
 		internal string sceneName;
 		public string name { get { return sceneName; } }
-		public bool IsValid() { return sceneName != null; }
 	}
 
 	public static class SceneManager
@@ -82,8 +80,6 @@ namespace UnityEngine.SceneManagement
 			loading.Add(new KeyValuePair<string, AsyncOperation>(sceneName + (mode == LoadSceneMode.Additive ? "+" : ""), op));
 			return op;
 		}
-
-		public static void LoadScene(string sceneName) { Build(sceneName, LoadSceneMode.Single); }
 
 		/// <summary>Each frame a load moves on; it stops at 0.9 until activation is allowed, as in Unity.</summary>
 		internal static void Tick()

@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static void Reset() { scale = 1f; time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; }
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, U = 117, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F9 = 290 }
+	public enum KeyCode { None = 0, Return = 13, U = 117, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F9 = 290 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch { public TouchPhase phase; public Vector2 position; }
 

@@ -82,8 +82,7 @@ namespace UnityEngine.UI
 	public class Graphic : Behaviour
 	{
 		public Color color = Color.white;
-		[NonSerialized] float alphaFactor = 1f;
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { alphaFactor = alpha; }
+		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
 	}
 
 	public class Image : Graphic

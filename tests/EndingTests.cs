@@ -84,7 +84,7 @@ public class EndingTests
 	}
 
 	[Fact]
-	public void CallingDadEndsTheWeekWithTheMoveAndThePhoneCall()
+	public void CallingDadEndsTheWeekWithThePhoneCallAndCreditsThatCountIt()
 	{
 		GameHandler gh = ContinueFrom("Hallway", g =>
 		{
@@ -100,7 +100,23 @@ public class EndingTests
 		Assert.True(EngineHost.Run(10f, () => Start.Shown(call)));
 		Assert.True(EngineHost.Run(90f, () => EngineHost.Find("CreditsHolder") != null));
 		Assert.True(Start.Logged("achievement unlocked: C_CALL") && Start.Logged("achievement unlocked: GE"));
+		EngineHost.Run(1f);
+		Assert.Equal(1, gh.EndingHandlerRef.GetNumOfPlaythroughs());
+		Assert.False(gh.hasOngoingGame);
+		// A first press asks for a second one, and lapses after the prompt has shown.
+		EngineHost.Press("Interact");
+		EngineHost.Run(2f);
+		EngineHost.Press("Interact");
+		Assert.NotNull(EngineHost.Find("CreditsHolder"));
+		EngineHost.Press("Interact");
+		Assert.True(EngineHost.Run(5f, () => EngineHost.Find("CreditsHolder") == null && gh.WrapperRef.MainMenuScript != null));
 		Assert.False(Start.Logged("Exception"));
+
+		gh = Start.ToMainMenu(Application.persistentDataPath);
+		Assert.Equal(1, gh.EndingHandlerRef.GetNumOfPlaythroughs());
+		Assert.False(gh.hasOngoingGame);
+		// After an odd number of playthroughs the menu evening is the one at the computer.
+		Assert.Equal("LivingRoom", gh.CurrentRoom.name);
 	}
 
 	[Fact]
@@ -171,31 +187,6 @@ public class EndingTests
 		Assert.True(EngineHost.Run(120f, () => EngineHost.Find("CreditsHolder") != null));
 		Assert.True(Start.Logged("achievement unlocked: BE_ALT"));
 		Assert.False(Start.Logged("Exception"));
-	}
-
-	[Fact]
-	public void CreditsCountThePlaythroughAndReturnToTheMenu()
-	{
-		GameHandler gh = ContinueFrom("Hallway", g => g.PlayerHandlerRef.SetReachedOutToDad(true));
-		OpenFrontDoor(gh);
-		Assert.True(EngineHost.Run(250f, () => EngineHost.Find("CreditsHolder") != null));
-		EngineHost.Run(1f);
-		Assert.Equal(1, gh.EndingHandlerRef.GetNumOfPlaythroughs());
-		Assert.False(gh.hasOngoingGame);
-		// A first press asks for a second one, and lapses after the prompt has shown.
-		EngineHost.Press("Interact");
-		EngineHost.Run(2f);
-		EngineHost.Press("Interact");
-		Assert.NotNull(EngineHost.Find("CreditsHolder"));
-		EngineHost.Press("Interact");
-		Assert.True(EngineHost.Run(5f, () => EngineHost.Find("CreditsHolder") == null && gh.WrapperRef.MainMenuScript != null));
-		Assert.False(Start.Logged("Exception"));
-
-		gh = Start.ToMainMenu(Application.persistentDataPath);
-		Assert.Equal(1, gh.EndingHandlerRef.GetNumOfPlaythroughs());
-		Assert.False(gh.hasOngoingGame);
-		// After an odd number of playthroughs the menu evening is the one at the computer.
-		Assert.Equal("LivingRoom", gh.CurrentRoom.name);
 	}
 
 	[Fact]

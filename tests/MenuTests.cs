@@ -12,6 +12,7 @@ public class MenuTests
 		Assert.True(Start.Logged("Save file did not exist!"));
 		Assert.Equal(myNamespace.GameState.MAIN_MENU, gh.CurrentState);
 		Assert.Null(EngineHost.Find("SplashHandler"));
+		Assert.NotNull(AssetBundles.AssetBundleManager.AssetBundleManifestObject);
 	}
 
 	[Fact]

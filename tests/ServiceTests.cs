@@ -61,13 +61,6 @@ public class ServiceTests
 		Assert.True(Start.Logged("Analytics event NM_Sunday {MF="));
 	}
 
-	[Fact]
-	public void BootInitializesTheAssetBundleManifest()
-	{
-		Start.ToMainMenu();
-		Assert.NotNull(AssetBundles.AssetBundleManager.AssetBundleManifestObject);
-	}
-
 	/// <summary>Every field of a save, given a value of its own, comes back the same when it is loaded and saved again.</summary>
 	[Fact]
 	public void EveryFieldOfTheSaveRoundTrips()

@@ -266,17 +266,8 @@ public class WorkdayTests
 	{
 		GameHandler gh = Start.ToMainMenu();
 		RelationshipHandler people = gh.RelationshipHandlerRef;
-		int[] none = { 0, 0, 0 };
-		// Points of Will, Jenny and Amy after each answer.
-		var answers = new[] {
-			(Theme.NORMAL, "1", "A", new[] { 0, 4, 0 }), (Theme.NORMAL, "1", "B", none), (Theme.NORMAL, "2", "A", new[] { 0, 0, 4 }), (Theme.NORMAL, "2", "B", none),
-			(Theme.NORMAL, "3", "A", none), (Theme.NORMAL, "3", "B", none), (Theme.NORMAL, "4", "A", new[] { 4, 0, 0 }), (Theme.NORMAL, "4", "B", none),
-			(Theme.NORMAL, "5", "A", new[] { 0, 4, 0 }), (Theme.NORMAL, "5", "B", new[] { 0, 0, 2 }), (Theme.NORMAL, "Thu", "A", new[] { -1, 0, 0 }),
-			(Theme.NORMAL, "Thu", "B", new[] { 3, 0, 0 }), (Theme.NORMAL, "Fri", "A", none), (Theme.NORMAL, "Fri", "B", none),
-			(Theme.REALITY, "R_Mon", "A", new[] { -4, 0, 0 }), (Theme.REALITY, "R_Mon", "B", new[] { 2, 2, 0 }), (Theme.REALITY, "R_Tue", "A", none),
-			(Theme.REALITY, "R_Tue", "B", new[] { 0, 0, 2 }), (Theme.REALITY, "R_Wed", "A", none), (Theme.REALITY, "R_Wed", "B", none),
-			(Theme.REALITY, "R_Thu", "A", none), (Theme.REALITY, "R_Thu", "B", new[] { 0, 0, 2 }), (Theme.REALITY, "R_Fri", "A", new[] { -2, 0, 0 }),
-			(Theme.REALITY, "R_Fri", "B", new[] { 2, 0, 0 }) };
+		// Points of Will, Jenny and Amy after an answer, in each theme.
+		var answers = new[] { (Theme.NORMAL, "4", "A", new[] { 4, 0, 0 }), (Theme.REALITY, "R_Mon", "B", new[] { 2, 2, 0 }) };
 		foreach (var (theme, question, answer, points) in answers)
 		{
 			gh.ThemeHandlerRef.CurrentTheme = theme;

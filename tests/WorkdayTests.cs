@@ -132,6 +132,23 @@ public class WorkdayTests
 	}
 
 	[Fact]
+	public void OnThursdayTheDoorsTreeAnsweredGoAnywayByKeyboardGoesToWork()
+	{
+		GameHandler gh = ContinueAt(WeekDay.THURSDAY, 7 * 3600);
+		GoToWork(gh);
+		// Return clicks the selected first answer; right, then Return, the second.
+		Assert.True(EngineHost.Run(20f, () => Start.Shown("Open it")));
+		EngineHost.Run(1f);
+		EngineHost.PressKey(KeyCode.Return);
+		Assert.True(EngineHost.Run(20f, () => Start.Shown("Go anyway")));
+		EngineHost.Run(1f);
+		EngineHost.Press("Horizontal", 1f);
+		EngineHost.PressKey(KeyCode.Return);
+		// The daily choice at work comes; the first answer would have kept the player home.
+		AwaitChoice();
+	}
+
+	[Fact]
 	public void AtTheDeskTheMouseMovesThingsAndInteractGoesHome()
 	{
 		GameHandler gh = ContinueAt(WeekDay.MONDAY, 7 * 3600);

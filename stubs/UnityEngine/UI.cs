@@ -173,8 +173,13 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-	/// <summary>The scene's EventSystem: the one current while enabled, holding the selected object.</summary>
-	public class EventSystem : Behaviour
+	/// <summary>
+	/// The scene's EventSystem: the one current while enabled, holding the selected object. Its
+	/// Update does the standalone input module's part the game uses: the Horizontal axis or the
+	/// left and right arrow keys move the selection along the set navigation, Submit or Return
+	/// clicks the selected button.
+	/// </summary>
+	public class EventSystem : MonoBehaviour
 	{
 		static EventSystem currentSystem;
 		[NonSerialized] GameObject selected;
@@ -191,5 +196,21 @@ namespace UnityEngine.EventSystems
 		}
 		public GameObject currentSelectedGameObject { get { return selected; } }
 		public void SetSelectedGameObject(GameObject selected) { this.selected = selected; }
+
+		void Update()
+		{
+			UI.Selectable s = selected != null ? selected.GetComponent<UI.Selectable>() : null;
+			if (s == null || !s.isActiveAndEnabled) return;
+			if (Input.GetButtonDown("Submit") || Input.GetKeyDown(KeyCode.Return))
+			{
+				if (s is UI.Button && s.interactable) ((UI.Button)s).onClick.Invoke();
+				return;
+			}
+			float move = Input.GetButtonDown("Horizontal") ? Input.GetAxis("Horizontal") : 0f;
+			if (Input.GetKeyDown(KeyCode.RightArrow)) move = 1f;
+			if (Input.GetKeyDown(KeyCode.LeftArrow)) move = -1f;
+			UI.Selectable next = move > 0f ? s.navigation.selectOnRight : move < 0f ? s.navigation.selectOnLeft : null;
+			if (next != null && next.isActiveAndEnabled) selected = next.gameObject;
+		}
 	}
 }

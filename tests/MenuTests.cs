@@ -24,6 +24,7 @@ public class MenuTests
 		Assert.True(EngineHost.SetValue("MusicSlider", 0.25f));
 		Assert.True(EngineHost.SetValue("VSyncToggle", 1f));
 		Assert.True(EngineHost.SetValue("CamShakeToggle", 0f));
+		Assert.True(EngineHost.SetValue("FullScreenToggle", 1f));
 		Assert.True(EngineHost.Click("BackOptionsBtn"));
 		EngineHost.Run(2f);
 
@@ -31,6 +32,7 @@ public class MenuTests
 		Assert.Equal(0.25f, gh.SoundRef.musicVol, 3);
 		Assert.Equal(1, QualitySettings.vSyncCount);
 		Assert.False(gh.GetIsCamShake());
+		Assert.True(Screen.fullScreen);
 	}
 
 	[Fact]

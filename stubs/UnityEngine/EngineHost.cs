@@ -125,7 +125,6 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			AudioListener.pause = false;
 			AudioListener.volume = 1f;
-			Screen.fullScreen = false;
 			QualitySettings.vSyncCount = 0;
 			Cursor.visible = true;
 			Cursor.lockState = CursorLockMode.None;

@@ -105,7 +105,12 @@ namespace UnityEngine
 	{
 		public static int width { get { return 1280; } }
 		public static int height { get { return 720; } }
-		public static bool fullScreen { get; set; }
+		// Unity keeps the screen mode between runs in its preferences.
+		public static bool fullScreen
+		{
+			get { return PlayerPrefs.GetInt("Screenmanager Is Fullscreen mode") == 1; }
+			set { PlayerPrefs.SetInt("Screenmanager Is Fullscreen mode", value ? 1 : 0); }
+		}
 	}
 
 	public enum CursorLockMode { None, Locked, Confined }

@@ -1,6 +1,6 @@
 // The start: registers the engine scenes, loads the splash scene and runs frames in real time.
 // Each line of standard input drives a device (see Help); the log and each UI text, once it has
-// settled, are printed. It ends when the game quits or input ends.
+// settled, are printed. It ends when the game quits or input ends (then it quits as Unity does).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -56,6 +56,7 @@ public static class Program
 				if (ahead > 0) Thread.Sleep(ahead);
 			}
 		}
+		EngineHost.Quit();
 		return 0;
 	}
 

@@ -55,4 +55,32 @@ public class MenuTests
 			Assert.Contains("EXITING GAME", output.Result);
 		}
 	}
+
+	[Fact]
+	public void EndingTheInputQuitsAndSavesTheRoomWalkedTo()
+	{
+		Start.SavedGame(g => g.SetCurrentRoomName("Hallway"));
+		string data = Application.persistentDataPath;
+		EngineHost.Reset();
+		string dll = Path.Combine(Path.GetDirectoryName(typeof(Scenes).Assembly.Location), "Example.dll");
+		var info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + dll + "\" --fast")
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+		};
+		info.Environment["UNITY_PERSISTENT_DATA_PATH"] = data;
+		using (var p = System.Diagnostics.Process.Start(info))
+		{
+			var output = p.StandardOutput.ReadToEndAsync();
+			// Continue in the hallway, walk left into the living room, then end the input.
+			p.StandardInput.Write("wait 15\nclick StartBtn\nwait 2\nhold Horizontal -1\nwait 3\nrelease Horizontal\n");
+			p.StandardInput.Close();
+			Assert.True(p.WaitForExit(60000), "the program did not end");
+			Assert.DoesNotContain("Exception", output.Result);
+		}
+
+		GameHandler gh = Start.ToMainMenu(data);
+		Assert.True(EngineHost.Click("StartBtn"));
+		Assert.True(EngineHost.Run(20f, () => gh.WrapperRef.MainMenuScript == null && gh.CurrentRoom != null));
+		Assert.Equal("LivingRoom", gh.CurrentRoom.name);
+	}
 }

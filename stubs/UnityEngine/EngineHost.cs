@@ -113,6 +113,16 @@ namespace UnityEngine
 			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
+		/// <summary>Quits as Unity does when the program closes: OnApplicationQuit on every script, then each object disabled.</summary>
+		public static void Quit()
+		{
+			foreach (GameObject g in Engine.AllSceneObjects().ToArray())
+				foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
+					if (b.awoken) Engine.Call(b, "OnApplicationQuit");
+			foreach (GameObject g in Engine.Roots.ToArray())
+				if (g.activeInHierarchy) Engine.Deactivate(g);
+		}
+
 		/// <summary>Empties the scene and sets time, input, physics and preferences back to a fresh start.</summary>
 		public static void Reset()
 		{

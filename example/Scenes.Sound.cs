@@ -4,7 +4,8 @@ using UnityEngine;
 public static partial class Scenes
 {
     // Lengths are the slots the code reads (SoundHandler/SFXHandler Awake, VoiceRefHandler Start,
-    // NarrationTextHandler); every other voice collection holds one line.
+    // NarrationTextHandler); every other voice collection holds a clip for each line of its
+    // narration: two.
     static void BuildSoundHandler()
     {
         GameObject soundGO = new GameObject("SoundHandler");
@@ -251,8 +252,9 @@ public static partial class Scenes
         v.Primary_Wednesday = Voice(t, "Primary_Wednesday");
         v.Primary_Thursday = Voice(t, "Primary_Thursday");
         v.Primary_Friday = Voice(t, "Primary_Friday");
-        v.Short_Humming = Voice(t, "Short_Humming");
-        v.Short_RoomJump = Voice(t, "Short_RoomJump");
+        // One line each of three texts.
+        v.Short_Humming = Voice(t, "Short_Humming", 3);
+        v.Short_RoomJump = Voice(t, "Short_RoomJump", 3);
         v.Short_TimeJump = Voice(t, "Short_TimeJump");
         v.TrashyRoom_Hallway = Voice(t, "TrashyRoom_Hallway");
         v.TrashyRoom_Kitchen = Voice(t, "TrashyRoom_Kitchen");
@@ -284,7 +286,7 @@ public static partial class Scenes
         return col;
     }
 
-    static VoiceRefCollection Voice(Transform parent, string name, int count = 1)
+    static VoiceRefCollection Voice(Transform parent, string name, int count = 2)
     {
         VoiceRefCollection col = Child(parent, name).AddComponent<VoiceRefCollection>();
         col.VoiceCollection = Sources(col.gameObject, count, 2f, false);

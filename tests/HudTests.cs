@@ -20,7 +20,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void EveningIntroShowsEachLineOnceThenGoes()
+	public void EveningIntroShowsEachLineOnceWithItsVoiceThenGoes()
 	{
 		List<string> shown = new List<string>();
 		Action<Text> record = t => { if (EngineHost.PathOf(t.transform).Contains("/NarrationHolder")) shown.Add(t.text); };
@@ -28,10 +28,17 @@ public class HudTests
 		try
 		{
 			GameHandler gh = Start.NewGame();
-			Assert.True(EngineHost.Run(30f, () => !gh.WrapperRef.GameHUDScript.isShowingNarrative));
+			AudioSource[] voices = gh.SoundRef.VoiceRefHandler.GetComponentsInChildren<AudioSource>();
+			HashSet<string> voiced = new HashSet<string>();
+			Assert.True(EngineHost.Run(30f, () =>
+			{
+				if (voices.Any(v => v.isPlaying)) voiced.Add(shown.LastOrDefault());
+				return !gh.WrapperRef.GameHUDScript.isShowingNarrative;
+			}));
 			string[] lines = gh.NarrationTextRef.introduction_Array.First(a => a.Contains(shown[0]));
 			Assert.Equal(string.Join("|", lines), string.Join("|", shown.Where(s => s != "")));
 			Assert.Equal(lines.Length - 1, shown.Count(s => s == ""));
+			Assert.All(lines, l => Assert.Contains(l, voiced));
 			Assert.Null(EngineHost.Find("NarrationHolder(Clone)"));
 		}
 		finally { EngineHost.TextChanged -= record; }

@@ -114,7 +114,7 @@ namespace UnityEngine.UI
 
 	public struct Navigation
 	{
-		public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
+		public Selectable selectOnLeft, selectOnRight;
 	}
 
 	public class Selectable : Behaviour

@@ -360,6 +360,8 @@ public class ComputerVolume : LivingRoomVolume {
 
         if (enteredFromMain) {
             GH.MentalFortitudeHandlerRef.SetComputerStartingValues();
+            // No text tree here: the game UI it needs is made only when this session ends.
+            shouldCheckTextTree = false;
         }
     }
 

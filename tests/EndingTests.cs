@@ -174,7 +174,7 @@ public class EndingTests
 	}
 
 	[Fact]
-	public void CreditsCountThePlaythroughAndReturnToTheMenu()
+	public void CreditsCountThePlaythroughAndReturnToTheMenuForANewGame()
 	{
 		GameHandler gh = ContinueFrom("Hallway", g => g.PlayerHandlerRef.SetReachedOutToDad(true));
 		OpenFrontDoor(gh);
@@ -194,8 +194,16 @@ public class EndingTests
 		gh = Start.ToMainMenu(Application.persistentDataPath);
 		Assert.Equal(1, gh.EndingHandlerRef.GetNumOfPlaythroughs());
 		Assert.False(gh.hasOngoingGame);
-		// After an odd number of playthroughs the menu evening is the one at the computer.
+		// After an odd number of playthroughs the menu evening is the one at the computer; a new
+		// game from it ends that session in the game and leaves the player free.
 		Assert.Equal("LivingRoom", gh.CurrentRoom.name);
+		int saves = EngineHost.Log.Count(l => l.Contains("Saved Game Successfully"));
+		Assert.True(EngineHost.Click("StartBtn"));
+		EngineHost.Run(3f);
+		Assert.True(EngineHost.Click("NormalBtn"));
+		Assert.True(EngineHost.Run(60f, () => gh.CurrentState == GameState.GAME && gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
+		Assert.True(EngineHost.Log.Count(l => l.Contains("Saved Game Successfully")) > saves);
+		Assert.False(Start.Logged("Exception"));
 	}
 
 	[Fact]

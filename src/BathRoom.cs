@@ -22,7 +22,7 @@ public class BathRoom : BaseRoom {
             GH.NarrationTextRef.PlayFirstEnteredBR();
 		// Narration fires only on the first trash day itself, not on the later days the trash
 		// stays.
-		if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashOneDay)
+		if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashOneDay && GH.CurrentState == GameState.GAME)
 			GH.NarrationTextRef.PlayRM_TrashyRoomBR();
 
 	}

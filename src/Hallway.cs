@@ -44,7 +44,7 @@ public class Hallway : BaseRoom {
 		if(!GH.NarrationTextRef.firstEnteredHCheck)
             GH.NarrationTextRef.PlayFirstEnteredH();
 
-		if(GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashTwoDay)
+		if(GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashTwoDay && GH.CurrentState == GameState.GAME)
 			GH.NarrationTextRef.PlayRM_TrashyRoomH();
 		
 		// After the letter is opened in these endings, only the living room and kitchen are

@@ -38,7 +38,7 @@ public class Kitchen : BaseRoom {
 		}
         if(!GH.NarrationTextRef.firstEnteredKCheck)
             GH.NarrationTextRef.PlayFirstEnteredK();
-        if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashOneDay)
+        if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY && GH.currentWeekday == this.trashOneDay && GH.CurrentState == GameState.GAME)
             GH.NarrationTextRef.PlayRM_TrashyRoomK();
 	}
 

@@ -68,6 +68,25 @@ public class CoreTests
 		Assert.False(Start.Logged("Exception"));
 	}
 
+	[Theory]
+	[InlineData("Hallway", WeekDay.SATURDAY)]
+	[InlineData("BathRoom", WeekDay.WEDNESDAY)]
+	[InlineData("Kitchen", WeekDay.MONDAY)]
+	public void ARealitySaveContinuesOnItsRoomsTrashDay(string room, WeekDay day)
+	{
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			g.ThemeHandlerRef.SetThemeToReality();
+			g.WrapperRef.rmHasPlayedRealityIntro = true;
+			Act.SetTime(g, day, 8);
+			g.SetCurrentRoomName(room);
+		});
+		Assert.True(EngineHost.Click("StartBtn"));
+		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
+		Assert.Equal(room, gh.CurrentRoom.name);
+		Assert.False(Start.Logged("Exception"));
+	}
+
 	[Fact]
 	public void TheEveningTurnsIntoANewDayAndTheKitchenFollows()
 	{

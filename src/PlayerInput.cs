@@ -220,7 +220,7 @@ public class PlayerInput : MonoBehaviour {
                 GH.EndingHandlerRef.CurrentEnding == myNamespace.EndingTypes.NONE) {
 
                 GH.WrapperRef.GameHUDScript.ShowTimeOnHUD( 3f );
-                GH.WrapperRef.GameHUDScript.ShowMentalFortitudeUI( this.gameObject );
+                GH.WrapperRef.GameHUDScript.ShowMentalFortitudeUI( this.gameObject, false, 3f );
 
                 if ( GH.StatRef != null ) {
                     GH.StatRef.DebugAllStats();

@@ -83,9 +83,11 @@ public class HudTests
 		Assert.Equal(gh.FormatTime(gh.currentTime), hud.clockRef.GetComponentInChildren<Text>().text);
 		Assert.True(hud.CheckMentalFortitudeUIExists());
 		Assert.Equal(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat().ToString(), EngineHost.Find("MentalFortitude(Clone)").transform.Find("MFHolder/Text").GetComponent<Text>().text);
-		// The clock counts its 3 seconds, then hides; the gauge stays until a menu closes.
-		Assert.True(EngineHost.Run(5f, () => hud.clockRef == null));
-		Assert.True(hud.CheckMentalFortitudeUIExists());
+		// Both count their 3 seconds, then hide, and the next press shows them again.
+		Assert.True(EngineHost.Run(5f, () => hud.clockRef == null && !hud.CheckMentalFortitudeUIExists()));
+		EngineHost.Press("Interact");
+		EngineHost.Run(0.5f);
+		Assert.True(hud.clockRef != null && hud.CheckMentalFortitudeUIExists());
 		Assert.False(Start.Logged("Exception"));
 	}
 

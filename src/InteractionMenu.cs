@@ -724,9 +724,8 @@ public class InteractionMenu : MonoBehaviour
 	{
 		string result = string.Empty;
 		myNamespace.WeekDay currentWeekday = GH.currentWeekday;
-		// NONE shares the SUNDAY wording. MONDAY and any other day not listed fall through every
-		// branch and return an empty label.
-		if (currentWeekday == myNamespace.WeekDay.SUNDAY || currentWeekday == myNamespace.WeekDay.NONE)
+		// MONDAY shares the SUNDAY wording.
+		if (currentWeekday == myNamespace.WeekDay.SUNDAY || currentWeekday == myNamespace.WeekDay.MONDAY)
 		{
 			if (type == myNamespace.InteractionType.COMPUTER_PLAY_GAMES)
 			{

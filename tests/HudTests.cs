@@ -91,6 +91,27 @@ public class HudTests
 		Assert.False(Start.Logged("Exception"));
 	}
 
+	[Fact]
+	public void ARealityMondayLabelsEachMenuItem()
+	{
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			g.ThemeHandlerRef.SetThemeToReality();
+			g.WrapperRef.rmHasPlayedRealityIntro = true;
+			Act.SetTime(g, WeekDay.MONDAY, 12);
+			g.SetCurrentRoomName("LivingRoom");
+		});
+		Assert.True(EngineHost.Click("StartBtn"));
+		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
+		gh.CurrentRoomScript.player.transform.position = EngineHost.Find("BedVol").transform.position;
+		EngineHost.Run(0.2f);
+		EngineHost.Press("Interact");
+		EngineHost.Run(0.5f);
+		Text[] labels = EngineHost.Find("BedMenu").GetComponentsInChildren<Text>();
+		Assert.NotEmpty(labels);
+		Assert.All(labels, t => Assert.NotEqual("", t.text));
+	}
+
 	/// <summary>Runs until the menu backdrop's activity has ended and the room's menus are up.</summary>
 	static PlayerInput AfterTheBackdropActivity(GameHandler gh)
 	{

@@ -359,8 +359,7 @@ public class CameraHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Nothing changes while the player is scared, so an intense rating set earlier stays. MONDAY
-	/// has no branch and keeps the previous rating.
+	/// Nothing changes while the player is scared, so an intense rating set earlier stays.
 	/// </summary>
 	public void UpdateCameraShakeLevel(){
 		if (GH.PlayerHandlerRef.GetScared ()) {
@@ -368,7 +367,7 @@ public class CameraHandler : MonoBehaviour {
 		} else {
 			if ( GH.CurrentRoom != null ) {
 				myNamespace.WeekDay currentDay = GH.currentWeekday;
-				if (currentDay == myNamespace.WeekDay.SUNDAY || currentDay == myNamespace.WeekDay.BEFORE_PRESENT) {
+				if (currentDay == myNamespace.WeekDay.SUNDAY || currentDay == myNamespace.WeekDay.MONDAY) {
 					SetShakeRating_1 ();
 				} else if (currentDay == myNamespace.WeekDay.TUESDAY || currentDay == myNamespace.WeekDay.WEDNESDAY) {
 					SetShakeRating_2 ();

@@ -148,6 +148,8 @@ public class ActivityTests
 		Assert.True(EngineHost.Run(20f, () => gh.plateIsDropped));
 		Assert.False(gh.foodOnTable);
 		Assert.True(EngineHost.Run(40f, () => gh.InteractionChoiceRef.FloorSelection.canTakeInteraction && !gh.PlayerHandlerRef.GetSad()));
+		// The sad spell's strong tremor gives way to Monday's own.
+		Assert.Equal(CameraHandler.ShakeRating.SHAKE_ONE, gh.CameraRef.currentRating);
 		Act.Finish(Act.Choose(gh, "Kitchen", "FloorVol", 0));
 		Assert.False(gh.plateIsDropped);
 		Assert.True(Start.Logged("Interaction Type: FLOOR_CLEAN"));

@@ -110,8 +110,9 @@ public class EventChanceHandler : MonoBehaviour
                 {
                     if (canDropPlate)
                     {
-                        // While this flag is true, the Wednesday-to-Friday ramp below is never
-                        // reached and the rest of the week keeps the failing default.
+                        // The guarantee holds on the first two days only, so the
+                        // Wednesday-to-Friday ramp below is reached from Wednesday on.
+                        guaranteedDropPlateEarlyWeek = GH.currentWeekday < WeekDay.WEDNESDAY;
                         if (guaranteedDropPlateEarlyWeek)
                         {
                             //If this is the first 2 days of the week,

@@ -323,8 +323,9 @@ public class WorkdayTests
 		Assert.True(events.GetCanGetSpider());
 		Assert.False(events.RollEventChance(EventDepressionType.DROP_PLATE));
 		events.canDropPlate = true;
-		// From Wednesday the plate cannot drop while the early-week guarantee stands.
-		Assert.False(events.RollEventChance(EventDepressionType.DROP_PLATE));
+		// From Wednesday the guarantee is over and the chance starts its climb.
+		events.RollEventChance(EventDepressionType.DROP_PLATE);
+		Assert.True(Start.Logged("Chance to get DROP_PLATE was: 0.4"));
 		Assert.False(events.RollEventChance(EventDepressionType.THROW_UP));
 		Assert.False(events.RollEventChance(EventDepressionType.NONE, EventLonelinessType.NONE, EventPhobiaType.SPAWN_SPIDER));
 		Assert.False(events.RollEventChance(EventDepressionType.FALL_ASLEEP));

@@ -90,10 +90,33 @@ public class HudTests
 		Assert.Equal(gh.FormatTime(gh.currentTime), hud.clockRef.GetComponent<ClockUIHolder>().textGO.GetComponent<Text>().text);
 		Assert.True(hud.CheckMentalFortitudeUIExists());
 		Assert.Equal(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat().ToString(), EngineHost.Find("MentalFortitude(Clone)").transform.Find("MFHolder/Text").GetComponent<Text>().text);
-		// The clock counts its 3 seconds, then hides; the gauge stays until a menu closes.
-		Assert.True(EngineHost.Run(5f, () => hud.clockRef == null));
-		Assert.True(hud.CheckMentalFortitudeUIExists());
+		// Both count their 3 seconds, then hide, and the next press shows them again.
+		Assert.True(EngineHost.Run(5f, () => hud.clockRef == null && !hud.CheckMentalFortitudeUIExists()));
+		EngineHost.Press("Interact");
+		EngineHost.Run(0.5f);
+		Assert.True(hud.clockRef != null && hud.CheckMentalFortitudeUIExists());
 		Assert.False(Start.Logged("Exception"));
+	}
+
+	[Fact]
+	public void ARealityMondayLabelsEachMenuItem()
+	{
+		GameHandler gh = Start.SavedGame(g =>
+		{
+			g.ThemeHandlerRef.SetThemeToReality();
+			g.WrapperRef.rmHasPlayedRealityIntro = true;
+			Act.SetTime(g, WeekDay.MONDAY, 12);
+			g.SetCurrentRoomName("LivingRoom");
+		});
+		Assert.True(EngineHost.Click("StartBtn"));
+		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
+		gh.CurrentRoomScript.player.transform.position = EngineHost.Find("BedVol").transform.position;
+		EngineHost.Run(0.2f);
+		EngineHost.Press("Interact");
+		EngineHost.Run(0.5f);
+		Text[] labels = EngineHost.Find("BedMenu").GetComponentsInChildren<Text>();
+		Assert.NotEmpty(labels);
+		Assert.All(labels, t => Assert.NotEqual("", t.text));
 	}
 
 	/// <summary>Runs until the menu backdrop's activity has ended and the room's menus are up.</summary>

@@ -229,6 +229,8 @@ public class EndingHandler : MonoBehaviour {
 			this.hasLoadedBEMovie = false;
 			// remove the movie from view
 			this.BE_OgvMovie_Script.MoveToHidePosition ();
+			// unload all of the assets
+			this.BE_OgvMovie_Script.UnloadAllAssets ();
 			// destroy the game object
 			Destroy (this.BE_OgvMovie_GO);
 			this.BE_OgvMovie_GO = null;

@@ -169,6 +169,9 @@ public class EndingTests
 		Assert.True(EngineHost.Run(60f, () =>
 			(movie = EngineHost.Find("BE_Movie_OGV(Clone)").GetComponent<Renderer>().material.mainTexture as MovieTexture) != null && movie.isPlaying));
 		Assert.True(EngineHost.Run(120f, () => EngineHost.Find("CreditsHolder") != null));
+		// The movie's bundle goes with it.
+		string error;
+		Assert.True(AssetBundles.AssetBundleManager.GetLoadedAssetBundle("be_movie_ogv", out error).m_AssetBundle.unloaded);
 		Assert.True(Start.Logged("achievement unlocked: BE_ALT"));
 		Assert.False(Start.Logged("Exception"));
 	}

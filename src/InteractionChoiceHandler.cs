@@ -499,9 +499,9 @@ public class InteractionChoiceHandler : MonoBehaviour {
 	
 	public void UpdateCounter(){
 		// Priority order: a full dish pile (outside REALITY) wins over food already on the table,
-		// which wins over the hunger based menu. The first two cases set canTakeInteraction
-		// directly, because their first item is disabled by default and CheckMenuInteractable
-		// would lock the menu.
+		// then old food left to clean, then the hunger based menu. The first two cases set
+		// canTakeInteraction directly, because their first item is disabled by default and
+		// CheckMenuInteractable would lock the menu.
 		if(GH.IsDishesMaxed() && GH.ThemeHandlerRef.CurrentTheme != Theme.REALITY){
 			CounterSelection.MenuItems[0] = dishesFull_Item;
 			CounterSelection.MenuItems[1] = back_Item;
@@ -513,6 +513,9 @@ public class InteractionChoiceHandler : MonoBehaviour {
 			CounterSelection.MenuItems[1] = back_Item;
 			CounterSelection.MenuItems[2] = none_Item;
 			CounterSelection.canTakeInteraction = true;
+		}
+		else if(GH.foodIsOld){
+			CheckAndSetCleanCounter();
 		}
 		else{
 			CheckHunger();

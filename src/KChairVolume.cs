@@ -672,7 +672,6 @@ public class KChairVolume : KitchenVolume
             if (GH.GetFoodIsOld())
             {
                 StopCleanTableAmb();
-                GH.SetFoodIsOld(false);
                 GH.CurrentRoomScript.StopFliesAmb();
             }
             else {

@@ -1037,7 +1037,7 @@ public class KCounterVolume : KitchenVolume
             UpdateInteractionMenues();
         }
 
-        // finishedFood is not reset here. It stays set until an interrupted leave clears it.
+        finishedFood = false;
         finishedCleaning = false;
         gotSpider = false;
 

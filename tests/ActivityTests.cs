@@ -198,7 +198,11 @@ public class ActivityTests
 		Assert.True(gh.foodIsOld);
 		Act.Finish(Act.Choose(gh, "Kitchen", "TableVol", 0));
 		Assert.True(Start.Logged("Interaction Type: TABLE_CLEAN"));
-		Assert.False(gh.foodOnTable || gh.foodIsOld);
+		Assert.False(gh.foodOnTable);
+		// The old food is then cleaned off the counter.
+		Act.Finish(Act.Choose(gh, "Kitchen", "CounterVol", 0));
+		Assert.True(Start.Logged("Selected COUNTER_CLEAN"));
+		Assert.False(gh.foodIsOld);
 	}
 
 	[Fact]

@@ -21,9 +21,9 @@ public class DoorArrowTutorial : MonoBehaviour {
             transform.position = coordRef.position;
         }
 
-        // The timer only counts while the player is not interacting; the arrow plays once, then
-        // canShowArrow stays false.
-        if (canShowArrow && !GH.CurrentRoomScript.player.GetComponent<PlayerInput>().isInteracting) {
+        // The timer only counts while a room is up and the player is not interacting; the arrow
+        // plays once, then canShowArrow stays false.
+        if (canShowArrow && GH.CurrentRoomScript != null && !GH.CurrentRoomScript.player.GetComponent<PlayerInput>().isInteracting) {
             showCounter += Time.deltaTime;
             if (showCounter > showCounterMax) {
                 if (pointLeft) {

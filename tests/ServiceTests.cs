@@ -11,7 +11,7 @@ public class ServiceTests
 	[Fact]
 	public void PauseMenuResumesOnEscapeAndReturnsToTheMenuSaved()
 	{
-		GameHandler gh = Start.NewGame();
+		GameHandler gh = Act.NewGame();
 		EngineHost.Press("EscapeButton");
 		Assert.Equal(GameState.PAUSE_MENU, gh.CurrentState);
 		Assert.Equal(0f, Time.timeScale);
@@ -28,6 +28,8 @@ public class ServiceTests
 		Assert.True(EngineHost.Run(10f, () => gh.WrapperRef.MainMenuScript != null));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveInfo.dat")));
 		Assert.True(gh.hasOngoingGame);
+		// The room goes before the HUD whose door arrows are still counting.
+		Assert.False(Start.Logged("Exception"));
 	}
 
 	[Fact]

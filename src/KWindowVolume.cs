@@ -56,6 +56,9 @@ public class KWindowVolume : KitchenVolume
     public override bool EnteredInteractionMenu(GameObject playerGO)
     {
         if (!GH.InteractionChoiceRef.WindowSelection.canTakeInteraction) return false;
+        // The call's fortitude gate is checked afresh: Story mode makes no fortitude changes
+        // that would check it.
+        GH.InteractionChoiceRef.CheckWindow();
         bool tookInteraction = base.EnteredInteractionMenu(playerGO);
         if (!tookInteraction) return false;
 

@@ -8,7 +8,7 @@ public class WindowTests
 {
 	// A new game from the start with the tutorial voice off (the cooking backdrop puts the player in
 	// the kitchen, at the table once dinner is made), then a walk from the table to the window.
-	static GameHandler WalkToWindow()
+	static GameHandler WalkToWindow(string difficultyButton = "NormalBtn")
 	{
 		GameHandler gh = Start.ToMainMenu();
 		Assert.True(EngineHost.Click("OptionsBtn"));
@@ -18,7 +18,7 @@ public class WindowTests
 		EngineHost.Run(2f);
 		Assert.True(EngineHost.Click("StartBtn"));
 		EngineHost.Run(3f);
-		Assert.True(EngineHost.Click("NormalBtn"));
+		Assert.True(EngineHost.Click(difficultyButton));
 		Assert.True(EngineHost.Run(60f, () => gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
 		Assert.Equal("Kitchen", gh.CurrentRoom.name);
 		EngineHost.Hold("Vertical", 1f);
@@ -97,6 +97,19 @@ public class WindowTests
 		File.Copy(Path.Combine(Application.persistentDataPath, "SaveInfo.dat"), Path.Combine(data, "SaveInfo.dat"));
 		gh = Start.ToMainMenu(data);
 		Assert.True(gh.PlayerHandlerRef.GetReachedOutToDad());
+	}
+
+	[Fact]
+	public void InAStoryGameDadCanBeCalledAtAnyFortitude()
+	{
+		GameHandler gh = WalkToWindow("StoryBtn");
+		Assert.True(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat() < gh.MentalFortitudeHandlerRef.callDadReq);
+		EngineHost.Press("Interact");
+		EngineHost.Run(1f);
+		EngineHost.Press("Vertical", -1f);
+		EngineHost.Run(0.5f);
+		EngineHost.Press("Interact");
+		Assert.True(EngineHost.Run(3f, () => Start.Shown(gh.NarrationTextRef.callDad_Array[0])));
 	}
 
 	[Fact]

@@ -182,6 +182,10 @@ public class KitchenWindowHolder : MonoBehaviour
         // nothing.
         if (canExit) { timeSpent += Time.deltaTime; }
 
+        // Narration already on screen (e.g. from the selection) keeps the view's own waiting
+        // until it has gone.
+        if (canExit && !didCreateNH) { didCreateNH = CheckForNarration(); }
+
         if (canExit)
         {
             if (Input.GetAxis("Interact") > 0.2f || Input.GetAxis("EscapeButton") > 0.2f)

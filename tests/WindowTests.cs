@@ -6,14 +6,15 @@ using Xunit;
 
 public class WindowTests
 {
-	// A new game from the start with the tutorial voice off (the cooking backdrop puts the player in
-	// the kitchen, at the table once dinner is made), then a walk from the table to the window.
-	static GameHandler WalkToWindow(string difficultyButton = "NormalBtn")
+	// A new game from the start with the tutorial voice off unless asked (the cooking backdrop puts
+	// the player in the kitchen, at the table once dinner is made), then a walk from the table to
+	// the window.
+	static GameHandler WalkToWindow(string difficultyButton = "NormalBtn", bool tutorialVoice = false)
 	{
 		GameHandler gh = Start.ToMainMenu();
 		Assert.True(EngineHost.Click("OptionsBtn"));
 		EngineHost.Run(2f);
-		Assert.True(EngineHost.SetValue("TutorialVOToggle", 0f));
+		Assert.True(EngineHost.SetValue("TutorialVOToggle", tutorialVoice ? 1f : 0f));
 		Assert.True(EngineHost.Click("BackOptionsBtn"));
 		EngineHost.Run(2f);
 		Assert.True(EngineHost.Click("StartBtn"));
@@ -64,6 +65,19 @@ public class WindowTests
 		Assert.True(gh.currentTime > time);
 		// The look is used up until the next part of the day.
 		Assert.False(gh.InteractionChoiceRef.canDoLook);
+	}
+
+	[Fact]
+	public void WithTheTutorialVoiceTheWindowTextFollowsTheFortitudeIntro()
+	{
+		GameHandler gh = WalkToWindow(tutorialVoice: true);
+		EngineHost.Press("Interact");
+		EngineHost.Run(1f);
+		EngineHost.Press("Interact");
+		Assert.True(EngineHost.Run(5f, () => gh.KitchenWindowScript != null && gh.KitchenWindowScript.canExit));
+		// The look was the Sunday's first choice: the fortitude intro has the narration first.
+		Assert.True(Start.Shown(gh.NarrationTextRef.mfIntroduction_Array[0][0]));
+		Assert.True(EngineHost.Run(60f, () => !gh.NarrationTextRef.canPlayKitchenWindowText));
 	}
 
 	[Fact]

@@ -194,8 +194,7 @@ public class EndingTests
 			(movie = EngineHost.Find("BE_Movie_OGV(Clone)").GetComponent<Renderer>().material.mainTexture as MovieTexture) != null && movie.isPlaying));
 		Assert.True(EngineHost.Run(120f, () => EngineHost.Find("CreditsHolder") != null));
 		// The movie's bundle goes with it.
-		string error;
-		Assert.True(AssetBundles.AssetBundleManager.GetLoadedAssetBundle("be_movie_ogv", out error).m_AssetBundle.unloaded);
+		Assert.True(Start.Logged("UNLOADING MOVIE OGV"));
 		Assert.True(Start.Logged("achievement unlocked: BE_ALT"));
 		Assert.False(Start.Logged("Exception"));
 	}

@@ -32,6 +32,17 @@ public class WindowTests
 		return gh;
 	}
 
+	// Opens the window menu, chooses Call Dad and waits for the call's first text.
+	static void CallDad(GameHandler gh)
+	{
+		EngineHost.Press("Interact");
+		EngineHost.Run(1f);
+		EngineHost.Press("Vertical", -1f);
+		EngineHost.Run(0.5f);
+		EngineHost.Press("Interact");
+		Assert.True(EngineHost.Run(3f, () => Start.Shown(gh.NarrationTextRef.callDad_Array[0])));
+	}
+
 	[Fact]
 	public void LookingOutShowsTheWindowViewUntilEscapeTakesThePlayerBackCalmer()
 	{
@@ -85,13 +96,7 @@ public class WindowTests
 	{
 		GameHandler gh = WalkToWindow();
 		gh.MentalFortitudeHandlerRef.ChangeMentalFortitude(gh.MentalFortitudeHandlerRef.callDadReq - gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat(), 0);
-		EngineHost.Press("Interact");
-		EngineHost.Run(1f);
-		EngineHost.Press("Vertical", -1f);
-		EngineHost.Run(0.5f);
-		EngineHost.Press("Interact");
-
-		Assert.True(EngineHost.Run(3f, () => Start.Shown(gh.NarrationTextRef.callDad_Array[0])));
+		CallDad(gh);
 		AudioSource callDadMusic = gh.SoundRef.NM_CallDad_Music_Col.MusicCollection[2];
 		Assert.True(EngineHost.Run(10f, () => callDadMusic.isPlaying));
 		Assert.True(EngineHost.Run(20f, () => gh.CurrentRoomScript.player.GetComponent<PlayerInput>().canMove));
@@ -118,12 +123,7 @@ public class WindowTests
 	{
 		GameHandler gh = WalkToWindow("StoryBtn");
 		Assert.True(gh.MentalFortitudeHandlerRef.GetMentalFortitudeStat() < gh.MentalFortitudeHandlerRef.callDadReq);
-		EngineHost.Press("Interact");
-		EngineHost.Run(1f);
-		EngineHost.Press("Vertical", -1f);
-		EngineHost.Run(0.5f);
-		EngineHost.Press("Interact");
-		Assert.True(EngineHost.Run(3f, () => Start.Shown(gh.NarrationTextRef.callDad_Array[0])));
+		CallDad(gh);
 	}
 
 	[Fact]

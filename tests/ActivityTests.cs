@@ -44,6 +44,13 @@ public static class Act
 
 	public static void Eat(GameHandler gh) { Finish(Choose(gh, "Kitchen", "TableVol", 0)); }
 
+	/// <summary>The reality week, its intro already had.</summary>
+	public static void Reality(GameHandler gh)
+	{
+		gh.ThemeHandlerRef.SetThemeToReality();
+		gh.WrapperRef.rmHasPlayedRealityIntro = true;
+	}
+
 	public static void SetTime(GameHandler gh, WeekDay day, int hour, int minute = 0)
 	{
 		gh.currentWeekday = day;

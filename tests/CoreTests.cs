@@ -74,15 +74,12 @@ public class CoreTests
 	[InlineData("Kitchen", WeekDay.MONDAY)]
 	public void ARealitySaveContinuesOnItsRoomsTrashDay(string room, WeekDay day)
 	{
-		GameHandler gh = Start.SavedGame(g =>
+		GameHandler gh = Start.Continued(g =>
 		{
-			g.ThemeHandlerRef.SetThemeToReality();
-			g.WrapperRef.rmHasPlayedRealityIntro = true;
+			Act.Reality(g);
 			Act.SetTime(g, day, 8);
 			g.SetCurrentRoomName(room);
 		});
-		Assert.True(EngineHost.Click("StartBtn"));
-		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
 		Assert.Equal(room, gh.CurrentRoom.name);
 		Assert.False(Start.Logged("Exception"));
 	}

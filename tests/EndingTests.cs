@@ -22,12 +22,6 @@ public class EndingTests
 		return gh;
 	}
 
-	static void Reality(GameHandler gh)
-	{
-		gh.ThemeHandlerRef.SetThemeToReality();
-		gh.WrapperRef.rmHasPlayedRealityIntro = true;
-	}
-
 	static string Asset(string path) { return ((TextAsset)Resources.Load("TextAssets/" + path)).text; }
 
 	/// <summary>Walks into the named volume and takes the first item of its menu.</summary>
@@ -155,7 +149,7 @@ public class EndingTests
 	{
 		GameHandler gh = ContinueFrom("LivingRoom", g =>
 		{
-			Reality(g);
+			Act.Reality(g);
 			g.WorkHandlerRef.numOfWorkdaysMissed = 2;
 			g.WorkHandlerRef.numOfWorkdaysLate = 1;
 		});
@@ -180,7 +174,7 @@ public class EndingTests
 	[Fact]
 	public void WaitingAfterTheLetterWalksToTheDoorAndPlaysTheMovie()
 	{
-		GameHandler gh = ContinueFrom("LivingRoom", Reality);
+		GameHandler gh = ContinueFrom("LivingRoom", Act.Reality);
 		ReadLetter(gh);
 		Assert.True(EngineHost.Run(110f, () => gh.EndingHandlerRef.CurrentEnding == EndingTypes.BE_ALT_END));
 		// The walk starts by an animation event; a key press holds it up once.

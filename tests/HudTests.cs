@@ -101,15 +101,12 @@ public class HudTests
 	[Fact]
 	public void ARealityMondayLabelsEachMenuItem()
 	{
-		GameHandler gh = Start.SavedGame(g =>
+		GameHandler gh = Start.Continued(g =>
 		{
-			g.ThemeHandlerRef.SetThemeToReality();
-			g.WrapperRef.rmHasPlayedRealityIntro = true;
+			Act.Reality(g);
 			Act.SetTime(g, WeekDay.MONDAY, 12);
 			g.SetCurrentRoomName("LivingRoom");
 		});
-		Assert.True(EngineHost.Click("StartBtn"));
-		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
 		gh.CurrentRoomScript.player.transform.position = EngineHost.Find("BedVol").transform.position;
 		EngineHost.Run(0.2f);
 		EngineHost.Press("Interact");

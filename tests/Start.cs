@@ -52,6 +52,15 @@ public static class Start
 		return ToMainMenu(data);
 	}
 
+	/// <summary>A saved game as set leaves it, continued from the main menu until the game is on.</summary>
+	public static GameHandler Continued(Action<GameHandler> set)
+	{
+		GameHandler gh = SavedGame(set);
+		Assert.True(EngineHost.Click("StartBtn"));
+		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == myNamespace.GameState.GAME && gh.WrapperRef.MainMenuScript == null), "the save did not continue");
+		return gh;
+	}
+
 	/// <summary>Holds an axis until the condition holds (at most 10 s).</summary>
 	public static void Walk(string axis, float value, Func<bool> until)
 	{

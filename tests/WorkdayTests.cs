@@ -12,15 +12,13 @@ public class WorkdayTests
 	/// <summary>A game saved in the hallway on this day and time (and what setUp changes), continued from the main menu.</summary>
 	static GameHandler ContinueAt(WeekDay day, int time, System.Action<GameHandler> setUp = null)
 	{
-		GameHandler gh = Start.SavedGame(g =>
+		GameHandler gh = Start.Continued(g =>
 		{
 			g.currentWeekday = day;
 			g.currentTime = time;
 			g.SetCurrentRoomName("Hallway");
 			if (setUp != null) setUp(g);
 		});
-		Assert.True(EngineHost.Click("StartBtn"));
-		Assert.True(EngineHost.Run(20f, () => gh.CurrentState == GameState.GAME && gh.WrapperRef.MainMenuScript == null));
 		EngineHost.Run(2f);
 		return gh;
 	}

@@ -78,7 +78,7 @@ public class BaseFluid : MonoBehaviour
 	{
 		if (splashGO && numberOfSplashes > 0)
 		{
-			for (int i = 1; i <= numberOfSplashes + 1; i++)
+			for (int i = 1; i <= numberOfSplashes; i++)
 			{
 				GameObject splashPrefab;
 				// Integer division: 4 splashes gives 90 degrees apart, 3 gives 120.

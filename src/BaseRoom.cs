@@ -25,14 +25,14 @@ public class BaseRoom : MonoBehaviour {
 	public GameObject FrontdoorTextCoord;
 
 	/// <summary>
-	/// Unity Color takes 0..1 floats, so these 0..255 values are past 1; they end up as window
-	/// light colors or lerp targets as given.
+	/// Given on the 0..255 scale as Color32 and converted to Unity's 0..1 Color; they end up as
+	/// window light colors or lerp targets.
 	/// </summary>
-	public Color windowEveningColor = new Color (142, 187, 219);
-	public Color windowMorningColor = new Color (221, 192, 145);
-	public Color windowNightColor = new Color (70, 95, 184);
-	public Color windowDayColor = new Color (180, 223, 231);
-	public Color windowDayRainColor = new Color (170, 170, 170);
+	public Color windowEveningColor = new Color32 (142, 187, 219, 255);
+	public Color windowMorningColor = new Color32 (221, 192, 145, 255);
+	public Color windowNightColor = new Color32 (70, 95, 184, 255);
+	public Color windowDayColor = new Color32 (180, 223, 231, 255);
+	public Color windowDayRainColor = new Color32 (170, 170, 170, 255);
 
 	//Dust particle color
 	public GameObject DustAreaGO;

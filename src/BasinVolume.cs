@@ -386,7 +386,7 @@ public class BasinVolume : BathroomVolume
 
     public override void CounterReached()
     {
-        // These flags are reset here, not in LeaveVolume, so the next use of the sink starts its
+        // These flags are reset here, and again in LeaveVolume, so the next use of the sink starts its
         // sequence from the beginning.
         hasRunExitAnim = false;
         hasStartedIdleSound = false;
@@ -445,6 +445,15 @@ public class BasinVolume : BathroomVolume
 
 
                 numberOfWaterDropsSpawned = 0;
+                hasRunExitAnim = false;
+                hasStartedIdleSound = false;
+                if (hasTurnedWaterOn == true)
+                {
+                    basinWaterGO.GetComponent<Animator>().SetTrigger("TurnOff");
+                    faucetAnimRef.SetTrigger("Off");
+                    GH.SoundRef.SFXRef.StopSFX(GH.SoundRef.SFXRef.washHandsLoop);
+                    hasTurnedWaterOn = false;
+                }
 
 
                 if (GH.EndingHandlerRef.EndingChosen == false)

@@ -367,7 +367,11 @@ public class BedVolume : LivingRoomVolume
                     }
                     else if(GH.currentWeekday == WeekDay.SATURDAY && GH.currentTime >= GH.EndingHandlerRef.endingStartTime)
                     {
-                        WokeUp();
+                        if (lastHourUpdateSkipped == false)
+                        {
+                            lastHourUpdateSkipped = true;
+                            WokeUp();
+                        }
                     }
             
 

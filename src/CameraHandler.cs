@@ -353,7 +353,7 @@ public class CameraHandler : MonoBehaviour {
 	/// Snaps the camera home and recentres the sway. By default it also stops the idle sway.
 	/// </summary>
 	public void ResetCameraPosition(bool disableIdleMovement = true){
-		idleCamMovement = !disableIdleMovement;
+		idleCamMovement = !disableIdleMovement && GH.GetIsCamShake();
 		transform.position = normalPos;
 		currentCenter = normalPos;
 	}

@@ -65,7 +65,7 @@ public class EndingHandler : MonoBehaviour {
 		}
 
 		this.CurrentEnding = EndingTypes.NONE;
-		// The enumerator is created once so StopSecondKnockSeq can stop the very instance that
+		// The enumerator is kept in a field so StopSecondKnockSeq can stop the very instance that
 		// ReturnToHallwayFromLetterSeq started.
 		this.redTextBESeq = this.RedTextBESeq ();
 
@@ -347,6 +347,7 @@ public class EndingHandler : MonoBehaviour {
 		// wait for main break
 		yield return new WaitForSeconds (3f);
 		// start RED TEXT
+		this.redTextBESeq = this.RedTextBESeq ();
 		StartCoroutine (this.redTextBESeq);
 		// play fast dark trance
 		this.GH.SoundRef.PlayMusic (Musics.BE_PRE_BATHTUB, true, 3f);

@@ -1656,8 +1656,17 @@ public class GameHandler : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "/SaveInfo.dat")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open (Application.persistentDataPath + "/SaveInfo.dat", FileMode.Open);
-			SaveFile saveFile = (SaveFile)bf.Deserialize(file);
-			file.Close ();
+			SaveFile saveFile;
+			try {
+				saveFile = (SaveFile)bf.Deserialize(file);
+			} catch (Exception e) {
+				UnityEngine.Debug.LogWarning ("Save file could not be read! Resetting all variables... " + e.Message);
+				InitializeGameVariables ();
+				isDoingLoad = false;
+				return;
+			} finally {
+				file.Close ();
+			}
 
 			currentTime = saveFile.currentTime;
 			numOfDaysPassed = saveFile.numOfDaysPassed;

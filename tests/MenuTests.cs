@@ -13,6 +13,14 @@ public class MenuTests
 		Assert.Equal(myNamespace.GameState.MAIN_MENU, gh.CurrentState);
 		Assert.Null(EngineHost.Find("SplashHandler"));
 		Assert.NotNull(AssetBundles.AssetBundleManager.AssetBundleManifestObject);
+
+		// A save that cannot be read is started afresh, as a missing one is.
+		string data = Application.persistentDataPath;
+		EngineHost.Reset();
+		File.WriteAllBytes(Path.Combine(data, "SaveInfo.dat"), new byte[] { 0, 1, 0 });
+		gh = Start.ToMainMenu(data);
+		Assert.True(Start.Logged("Save file could not be read!"));
+		Assert.False(gh.hasOngoingGame);
 	}
 
 	[Fact]

@@ -86,9 +86,9 @@ public class InteractionMenu : MonoBehaviour
 		Selections = GetSelections();
 		coordOriginalPos = coord.transform.position;
 		// The volume is looked up by naming convention: a child "Volumes/<coord name>Vol" of the
-		// current room. FindChild returns null when it is absent, so .gameObject throws before the
-		// null check.
-		VolumeRef = GH.CurrentRoom.transform.FindChild("Volumes/" + coord.name + "Vol").gameObject;
+		// current room. FindChild returns null when it is absent, and VolumeRef is then left null.
+		Transform volumeTransform = GH.CurrentRoom.transform.FindChild("Volumes/" + coord.name + "Vol");
+		VolumeRef = (volumeTransform != null) ? volumeTransform.gameObject : null;
 		if (VolumeRef != null)
 		{
 			VolumeRef.GetComponent<BaseVolume>().InteractionMenuRef = this;

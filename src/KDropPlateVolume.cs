@@ -75,7 +75,7 @@ public class KDropPlateVolume : KitchenVolume
         AnimationClip clip = Resources.Load("Prefabs/Events/Depression/Animations/DropPlate/CleanAnim") as AnimationClip;
         returnInputCounterMax = clip.length;
 
-        playerRef.transform.position = ExitCleanedCoord.transform.position;
+        playerRef.transform.position = StatCoordClean.transform.position;
 
         PAH.SetAnimation(AnimState_Normal.NONE, AnimState_Scared.NONE, AnimState_Sad.NONE, AnimState_Event.CLEAN_PLATE);
 

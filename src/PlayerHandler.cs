@@ -75,7 +75,7 @@ public class PlayerHandler : MonoBehaviour
 		if (GH == null)
 			GH = GameObject.Find("GameHandler").GetComponent<GameHandler>();
 
-		stressedForWorkTime = GH.WorkHandlerRef.canWorkLate - (GH.WorkHandlerRef.canWorkEarly / 2) + GH.WorkHandlerRef.canWorkEarly;
+		stressedForWorkTime = (GH.WorkHandlerRef.canWorkLate - GH.WorkHandlerRef.canWorkEarly) / 2 + GH.WorkHandlerRef.canWorkEarly;
 		hasRunInit = true;		
 	}
 

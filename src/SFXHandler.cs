@@ -1059,7 +1059,8 @@ public class SFXHandler : MonoBehaviour
         StopSFX(morningAlarm);
         for (int i = 0; i < bedMovement_Array.Length; i++)
         {
-            StopSFX(bedMovement_Array[i]);
+            if (bedMovement_Array[i] != null)
+                StopSFX(bedMovement_Array[i]);
         }
         StopSFX(compOn);
         StopSFX(compChatPing);

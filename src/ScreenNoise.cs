@@ -104,18 +104,18 @@ public class ScreenNoise : MonoBehaviour
 				if(closeToTrigger)
                 {
 					SetWhiteOutSeverity_3();
-					GH.CameraRef.SetShakeRatingIntense_3();
+					if(GH) GH.CameraRef.SetShakeRatingIntense_3();
 				}
 					
 				else if(midCloseToTrigger)
                 {
 					SetWhiteOutSeverity_2();
-					GH.CameraRef.SetShakeRatingIntense_2();
+					if(GH) GH.CameraRef.SetShakeRatingIntense_2();
 				}					
 				else
 				{
 					SetWhiteOutSeverity_1();
-					GH.CameraRef.SetShakeRatingIntense_1();
+					if(GH) GH.CameraRef.SetShakeRatingIntense_1();
 				}
 			}			
 		}

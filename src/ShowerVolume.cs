@@ -600,6 +600,7 @@ public class ShowerVolume : BathroomVolume
         }
 
         isHotShower = false;
+        eventSeverityLevel = 0;
 
         if (spiderRef)
         {

@@ -244,6 +244,8 @@ public class SofaVolume : LivingRoomVolume
     {
         if (this.chosenIntType == InteractionType.SOFA_WATCH_TV) //apartment watch tv
         {
+            TurnOffTV();
+
             // Time increase must be set before stats use it and before AddTime advances the clock.
             SetTimeIncrease();
 

@@ -1328,7 +1328,8 @@ public class SoundHandler : MonoBehaviour
         }
         
         //need this since the night ambiences are all mixed together
-        StopAllNightAmb();
+        if (!fadeOut)
+            StopAllNightAmb();
     }
     
     public void PauseAllAmbiences()

@@ -256,7 +256,7 @@ public class TutorialArrowHolder : MonoBehaviour {
     public void GetPlayerRef() {
         playerRef = GameObject.FindGameObjectWithTag("Player");
         // Only reassigns when it differs, keeping the player pointed at the current holder.
-        if(playerRef.GetComponent<PlayerInput>().TutorialArrowRef != this) {
+        if(playerRef != null && playerRef.GetComponent<PlayerInput>().TutorialArrowRef != this) {
             playerRef.GetComponent<PlayerInput>().TutorialArrowRef = this;
         }
     }

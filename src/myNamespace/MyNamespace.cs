@@ -108,9 +108,9 @@ public class MyNamespace : MonoBehaviour {
         for (i = 0; i < count; i++)
         {
             // Random.Range(0f, 1f) can return 1, which would give i + (count - i) = count and
-            // index past the end; below 1 the pick stays in [i, count-1]. With count 5 and i 2, a
-            // roll of 0.5 gives 2 + 1 = 3.
-            int rand = i + (int)(Random.Range(0f, 1f) * (count - i));
+            // index past the end, so the pick is capped at count-1; below 1 it stays in [i, count-1].
+            // With count 5 and i 2, a roll of 0.5 gives 2 + 1 = 3.
+            int rand = Mathf.Min(i + (int)(Random.Range(0f, 1f) * (count - i)), count - 1);
             T temp = array[rand];
             array[rand] = array[i];
             array[i] = temp;

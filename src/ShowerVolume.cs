@@ -570,6 +570,13 @@ public class ShowerVolume : BathroomVolume
         PAH.SetLeftDirection ();
         numberOfSteamSpawned = 0;
         numberOfWaterDropsSpawned = 0;
+        hasRunExitAnim = false;
+        if (hasTurnedWaterOn)
+        {
+            showerWaterFloorGO.GetComponent<Animator> ().SetTrigger ("TurnOff");
+            hasTurnedWaterOn = false;
+            GH.SoundRef.SFXRef.StopSFX (GH.SoundRef.SFXRef.showerLoopAmb);
+        }
         pantsGO.SetActive (false);
         shirtGO.SetActive (false);
         GH.SoundRef.SFXRef.PlayTakeOnClothes ();

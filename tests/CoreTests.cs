@@ -1,5 +1,5 @@
-// The flat's own rules from the start: continuing a save (J4), time and days (J15), needs (J16),
-// mental fortitude and forced sleep (J17), moods (J18) and narration once each (J19).
+// The flat's own rules from the start: continuing a save, time and days, needs, mental fortitude
+// and forced sleep, moods and narration once each.
 using System;
 using System.Collections.Generic;
 using System.Linq;

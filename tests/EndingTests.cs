@@ -1,4 +1,4 @@
-// The endings (J41-J44) and the reality week's start (J5), each from a save the game itself wrote on
+// The endings and the reality week's start, each from a save the game itself wrote on
 // Saturday just past 10:00: a fresh start on it, Continue, and the player's input from there.
 using System;
 using System.Linq;

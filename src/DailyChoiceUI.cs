@@ -157,8 +157,14 @@ public class DailyChoiceUI : BaseUI
         //player starts writing the texts.
         StartCoroutine("TypeTexts");
 
-        // Buttons are set while typing is still running; input is not selected until the wait loop
-        // below ends.
+        //wait while the texts are still writing
+        while (!hasFinishedWritingTexts)
+        {
+            yield return new WaitForSeconds(.1f);
+        }
+
+        // Buttons are set only once the texts are written, so a click that speeds up the typing
+        // cannot choose before the question and choices are shown.
         if (GH.ThemeHandlerRef.CurrentTheme == Theme.REALITY)
         {
            SetRealityModeInteractableButtons();
@@ -166,14 +172,6 @@ public class DailyChoiceUI : BaseUI
         else
         {
             SetNormalModeInteractableButtons();
-        }
-        
-
-
-        //wait while the texts are still writing
-        while (!hasFinishedWritingTexts)
-        {
-            yield return new WaitForSeconds(.1f);
         }
 
         //s et selected game object so that the dpad can navigate with everything else.

@@ -95,6 +95,9 @@ public class WorkdayTests
 			g.MentalFortitudeHandlerRef.SetMentalFortitudeStat(30);
 		});
 		GoToWork(gh);
+		// While the question is typed, a click only speeds it up: no choice can be made yet.
+		Assert.True(EngineHost.Run(60f, () => EngineHost.Find("QuestionText") != null && TextOf("QuestionText").text.Length > 0));
+		Assert.False(EngineHost.Click("ChoiceBBtn"));
 		AwaitChoice();
 		Assert.Equal(Asset(DC + "NM/Q5/Question"), TextOf("QuestionText").text);
 		Assert.Equal(Asset(DC + "NM/Q5/ChoiceB"), gh.WrapperRef.DailyChoiceUIScript.ChoiceBText.text);
